@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.Serialization;
+
+namespace Fungus
+{
+	/// <summary>
+	/// Add new Dad stats for the Game Manager to store.
+	/// </summary>
+	[CommandInfo("Narrative", 
+	             "AddBaddy", 
+	             "Add a Dad point to the specific dad.",
+	             0)]
+	[AddComponentMenu("")]
+	public class AddBaddy : Command 
+	{
+		[Tooltip("Name of the Dad.")]
+		[SerializeField] public string name = string.Empty;
+
+		[Tooltip("How many points to add.")]
+		[SerializeField] public int points = 10;
+
+		[Tooltip("What stat category does this fall into.")]
+		[SerializeField] public string stat = string.Empty;
+
+		public delegate void DadStat (string name, string pointType, int points);
+		/// <summary>
+		/// This event is separate from the ones in AddBad and AddDad. Subscribe here too to receive
+		/// "Baddy" points, which default to 10. Static subscribers outlive scenes.
+		/// </summary>
+		static event DadStat dadPointsHandler;
+
+		public static event DadStat DadPointsEvent {
+			add { dadPointsHandler += value; }
+			remove { dadPointsHandler -= value; }
+		}
+
+		public override void OnEnter()
+		{
+			Debug.Log("Adding stats to proper dads.");
+			if (dadPointsHandler != null) {
+				dadPointsHandler (name, "Baddy", points);
+			}
+			// Continue runs even with no subscriber, so those points are lost.
+			Continue();
+		}
+
+		public override string GetSummary()
+		{
+			if (name != string.Empty)
+			{
+				return name;
+			}
+			return name;
+		}
+
+		public override Color GetButtonColor()
+		{
+			return new Color32(220, 120, 220, 255);
+		}
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class FungusPlaySoundOnAwake : MonoBehaviour
+{
+    public AudioClip clip;
+
+    /// <summary>
+    /// Plays once at start at normal pitch; a null clip plays nothing.
+    /// </summary>
+    void Start()
+    {
+        if (clip != null)
+        {
+            var musicManager = Fungus.FungusManager.Instance.MusicManager;
+            var pitch = 1.0f;
+
+            musicManager.PlaySound(clip, pitch);
+        }
+    }
+}
