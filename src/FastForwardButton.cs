@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Fungus;
 
 /// <summary>
 /// Toggles fast-forward. The button is disabled while a menu dialog shows options.

@@ -282,7 +282,7 @@ public class MainGameController : SingletonDad<MainGameController>
 	//CHANGE EVENTS FOR STATE
 
 	void SubscribeToEvents() {
-		LoadingSceneManager.SceneLoadedEvent += SceneLoaded;
+		TransitionManager.SceneLoadedEvent += SceneLoaded;
 		Portrait.PortraitChangedEvent += PortraitChangedListener;
 		ExpressionChange.OnChangedEvent += FacialExpressionChangedListener;
 		Command.OnCommandEvent += CommandBlockListener;
@@ -305,7 +305,7 @@ public class MainGameController : SingletonDad<MainGameController>
 	}
 
 	void UnsubscribeFromEvents() {
-		LoadingSceneManager.SceneLoadedEvent -= SceneLoaded;
+		TransitionManager.SceneLoadedEvent -= SceneLoaded;
 		Portrait.PortraitChangedEvent -= PortraitChangedListener;
 		ExpressionChange.OnChangedEvent -= FacialExpressionChangedListener;
 		Command.OnCommandEvent -= CommandBlockListener;

@@ -14,6 +14,9 @@ public class SceneController : MonoBehaviour
 
     void Start()
     {
+        if (SceneControllerStartEvent != null)
+            SceneControllerStartEvent();
+
         MainGameController gameController = SingletonDad<MainGameController>.Instance;
 
         if (flowchart == null)

@@ -5,7 +5,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using Fungus;
 using System;
 
-public class Utils : MonoBehaviour {
+public static class Utils {
 
 	public static string[] DAD_NAMES = new string[7] {
 		"Brian", "Craig", "Damien", "Hugo", "Joseph", "Mat", "Robert"
@@ -28,7 +28,7 @@ public class Utils : MonoBehaviour {
 		return null;
 	}
 
-	public static string CombinePath(string[] directories)
+	public static string CombinePath(params string[] directories)
 	{
 		string combinedPath = Path.Combine(directories[0], directories[1]);
 		for(int i = 2; i < directories.Length; i++)
@@ -202,7 +202,7 @@ public class Utils : MonoBehaviour {
 		return map;
 	}
 
-	public static void LogStringToObjDictionary<T>(Dictionary<string,T> myDictionary)
+	public static void LogStringToObjDictionary<T>(this Dictionary<string,T> myDictionary)
 	{
 		if (myDictionary == null)
 		{
@@ -230,7 +230,7 @@ public class Utils : MonoBehaviour {
 		}
 	}
 
-	public static bool intToBool(int intIn)
+	public static bool intToBool(this int intIn)
 	{
 		return intIn > 0;
 	}

@@ -1,0 +1,12 @@
+/// <summary>
+/// The stats a dad's answers are scored on; each name is the key that EmitDadStat sends.
+/// </summary>
+public enum DadStat
+{
+	Support,
+	Thirsty,
+	Cool,
+	Sarcasm,
+	Wisdom,
+	DadJoke
+}

@@ -1,0 +1,2 @@
+// Stand-in for the InControl input library: the game only imports its namespace.
+namespace InControl { internal class Placeholder { } }

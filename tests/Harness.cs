@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Host;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>Starts the game through the host's player with a fresh data folder and records the log.</summary>
+	public static class Harness
+	{
+		public static readonly List<string> Log = new List<string>();
+		public static string DataPath;
+
+		static Harness() { Debug.Logged += (type, line) => Log.Add(line); }
+
+		public static void Start(string scene = "MainMenu")
+		{
+			DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "Data");
+			Directory.CreateDirectory(DataPath);
+			Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
+			Log.Clear();
+			Player.Start(scene);
+		}
+
+		public static void Run(params string[] commands)
+		{
+			foreach (var c in commands) Player.Execute(c);
+		}
+
+		public static string SaveFolder { get { return Path.Combine(DataPath, "..", "Saves"); } }
+	}
+}
