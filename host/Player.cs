@@ -22,6 +22,8 @@ namespace Host
 			{
 				var build = t.GetMethod("Build", BindingFlags.Public | BindingFlags.Static);
 				if (build != null) Engine.SceneBuilders[t.Name] = () => build.Invoke(null, null);
+				// A builder shared by several scenes registers their names itself.
+				t.GetMethod("Register", BindingFlags.Public | BindingFlags.Static)?.Invoke(null, null);
 			}
 			Kit.RegisterPrefabs();
 			SceneManager.LoadScene(scene);

@@ -14,7 +14,14 @@ namespace Tests
 		public static readonly List<string> Log = new List<string>();
 		public static string DataPath;
 
-		static Harness() { Debug.Logged += (type, line) => Log.Add(line); }
+		static Harness()
+		{
+			Debug.Logged += (type, line) => Log.Add(line);
+			// The game reads some data files by paths relative to the project folder, as the player does.
+			var dir = new DirectoryInfo(AppContext.BaseDirectory);
+			while (!File.Exists(Path.Combine(dir.FullName, "Game.sln"))) dir = dir.Parent;
+			Directory.SetCurrentDirectory(dir.FullName);
+		}
 
 		public static void Start(string scene = "MainMenu")
 		{
