@@ -36,6 +36,14 @@ namespace Host
 			return canvas.transform;
 		}
 
+		/// <summary>Sets a serialized field as the inspector would, private ones too.</summary>
+		public static void Set(object target, string field, object value)
+		{
+			System.Reflection.FieldInfo f = null;
+			for (var t = target.GetType(); f == null; t = t.BaseType) f = t.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			f.SetValue(target, value);
+		}
+
 		public static Text Label(Transform parent, string name, string text)
 		{
 			var t = Add<Text>(name, parent);
@@ -50,6 +58,86 @@ namespace Host
 			Label(b.transform, "Text", label);
 			if (onClick != null) b.onClick.AddListener(onClick);
 			return b;
+		}
+
+		/// <summary>A MatchText drawing its source and destination with one Text.</summary>
+		public static MatchText Match(Transform parent, string name)
+		{
+			var m = Add<MatchText>(name, parent);
+			m.sourceText = m.destinationText = m.gameObject.AddComponent<Text>();
+			return m;
+		}
+
+		/// <summary>A flowchart block, filled by Say and Call below.</summary>
+		public static Block NewBlock(Flowchart fc, string name)
+		{
+			var b = fc.CreateBlock(Vector2.zero);
+			b.BlockName = name;
+			return b;
+		}
+		public static void Say(Block b, Character who, string text)
+		{
+			var s = b.Add<Say>();
+			s.character = who;
+			s.storyText = text;
+		}
+		public static void Call(Block b, Component target, string method)
+		{
+			var c = b.Add<CallMethod>();
+			c.targetObject = target.gameObject;
+			c.methodName = method;
+		}
+
+		/// <summary>An AudioSource with a blank clip of its name, silent until the game plays it.</summary>
+		public static AudioSource Sound(string name, Transform parent = null)
+		{
+			var s = Obj(name, parent).AddComponent<AudioSource>();
+			s.clip = new AudioClip { name = name };
+			s.playOnAwake = false;
+			return s;
+		}
+
+		/// <summary>An options toggle keeping its state in PlayerPrefs under pref (on by default).</summary>
+		public static void PrefToggle(Transform parent, string name, string pref)
+		{
+			var toggle = Add<Toggle>(name, parent);
+			var p = toggle.gameObject.AddComponent<PlayerPrefsToggle>();
+			p.pref = pref;
+			p.defaultValue = 1;
+			toggle.onValueChanged.AddCall(p, "OnToggle");
+		}
+
+		/// <summary>The load menu (inactive): one SavedGameUI row per save, with Continue and Delete, then Yes or No.</summary>
+		public static LoadGameMenu LoadMenu(Transform parent)
+		{
+			var menu = Obj("LoadMenu", parent, typeof(RectTransform)).AddComponent<LoadGameMenu>();
+			menu.gameObject.SetActive(false);
+			menu.contentLocation = Obj("Content", menu.transform, typeof(RectTransform)).transform;
+			menu.saveFilesList = new System.Collections.Generic.List<GameState>();
+			Button(menu.transform, "Close", "Back", () => menu.gameObject.SetActive(false));
+			menu.menuItem = Engine.Prefab("SavedGame", g =>
+			{
+				g.AddComponent<RectTransform>();
+				var row = g.AddComponent<SavedGameUI>();
+				row.playerName = Label(g.transform, "Name", "");
+				row.lastLocation = Label(g.transform, "Location", "");
+				row.lastPlayed = Label(g.transform, "Played", "");
+				row.playerAvatar = Add<Image>("Avatar", g.transform);
+				row.AutoSaveTag = Label(g.transform, "AutoSave", "Auto").rectTransform;
+				row.AutoSaveTag.gameObject.SetActive(false);
+				row.anim = g.AddComponent<Animator>();
+				row.anim.AddState("Idle");
+				row.anim.AddState("Prompt");
+				row.anim.AddState("Deleting", 0.3f, ("DeleteSelf", 0.3f));
+				row.anim.AddTransition("Idle", "Prompt", "PromptDelete=true");
+				row.anim.AddTransition("Prompt", "Idle", "PromptDelete=false");
+				row.anim.AddTransition("Prompt", "Deleting", "Delete");
+				Button(g.transform, "Continue", "Continue", null).onClick.AddCall(row, "ContinueGame");
+				Button(g.transform, "Delete", "Delete", null).onClick.AddCall(row, "PromptDelete", true);
+				Button(g.transform, "Yes", "Yes", null).onClick.AddCall(row, "TriggerDelete");
+				Button(g.transform, "No", "No", null).onClick.AddCall(row, "PromptDelete", false);
+			});
+			return menu;
 		}
 
 		/// <summary>The TransitionManager prefab that SingletonPrefab loads: its stripe animator swipes in
@@ -108,8 +196,14 @@ namespace Host
 					case Toggle t: sb.Append("isOn=").Append(t.isOn).Append(' '); break;
 					case Button b: sb.Append(b.interactable ? "[button] " : "[button, off] "); break;
 					case Image i: if (i.sprite != null) sb.Append("sprite=").Append(i.sprite.name).Append(' '); if (i.material != null) sb.Append("material=").Append(i.material.name).Append(' '); break;
+					case Part p: sb.Append("color=").Append(p.mainColor).Append(' '); break;
 					case Animator a: sb.Append("state=").Append(a.CurrentStateName).Append(' '); break;
 					case AudioSource s when s.clip != null: sb.Append("clip=").Append(s.clip.name).Append(s.isPlaying ? " (playing) " : " "); break;
+					case AudioSource s when s.oneShots.Count > 0: sb.Append("oneShot=").Append(s.oneShots[s.oneShots.Count - 1].name).Append(' '); break;
+					case RawImage ri when ri.texture != null: sb.Append("texture=").Append(ri.texture.name).Append(' ').Append(ri.texture.width).Append('x').Append(ri.texture.height).Append(' '); break;
+					case Camera cam when cam.targetTexture != null: sb.Append("renders to ").Append(cam.targetTexture.name).Append(' '); break;
+					case Rigidbody r: sb.Append("pos=").Append(r.position).Append(r.isKinematic ? " (kinematic) " : " "); break;
+					case GargPiece p: sb.Append("faces=").Append(p.Child.transform.forward).Append(" up=").Append(p.Child.transform.up).Append(p.isLocked ? " (fitted) " : " "); break;
 					case CanvasGroup cg: sb.Append("alpha=").Append(cg.alpha).Append(' '); break;
 					case Flowchart fc:
 						sb.Append("blocks running=").Append(fc.HasExecutingBlocks()).Append(' ');

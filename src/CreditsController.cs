@@ -74,17 +74,17 @@ public class CreditsController : MonoBehaviour {
         if (SingletonPrefab<TransitionManager>.Instance.previousScene == "MainMenu")
         {
             FungusManager.Instance.MusicManager.ResetMusic();
-            SingletonPrefab<TransitionManager>.Instance.SwipeIn("MainMenu");
+            SingletonPrefab<TransitionManager>.Instance.SwipeIn("MainMenu", true);
 
         }
         else if (romancedDad != string.Empty && endingKey.Contains("Good"))
         {
-            SingletonPrefab<TransitionManager>.Instance.SwipeIn( "Pinup");
+            SingletonPrefab<TransitionManager>.Instance.SwipeIn( "Pinup", true);
         }
         else
         { 
             FungusManager.Instance.MusicManager.ResetMusic();
-            SingletonPrefab<TransitionManager>.Instance.SwipeIn("MainMenu");
+            SingletonPrefab<TransitionManager>.Instance.SwipeIn("MainMenu", true);
         }
 
     }

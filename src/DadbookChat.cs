@@ -200,7 +200,7 @@ public class DadbookChat : MonoBehaviour
     {
         yield return new WaitForSeconds(.5f);
 
-        for (int i = 0; i < chatString.Length; i++)
+        for (int i = 0; i <= chatString.Length; i++)
         {
             ChatText.text = chatString.Substring(0, i);
             ChatText.MoveTextEnd(false);

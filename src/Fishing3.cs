@@ -280,7 +280,7 @@ public class Fishing3 : MonoBehaviour
                         // A fish flagged MakeSpecial is replaced by the first special type,
                         // spawned at the same box and dropped from a full Height above.
                         SpawnFish(x, y, Height, FishTypeData.Count - SpecialCount);
-                        Splain(FishTypeData.Count - 1);
+                        Splain(FishTypeData.Count - SpecialCount);
                     }
                     anyMatched = false;
                     break;
@@ -787,8 +787,7 @@ public class Fishing3 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Counts the longest horizontal run within two columns. Once a run reaches 3 it is kept even
-	/// if a different fish breaks it.
+	/// Counts the longest horizontal run within two columns.
 	/// </summary>
 	int MatchCountCol(int col, int row, bool setMatched = false)
 	{
@@ -807,10 +806,6 @@ public class Fishing3 : MonoBehaviour
 			if (otherFish != null && type == otherFish.FishType)
 			{
 				fi++;
-				if (fi > maxFi) maxFi = fi;
-			}
-			else if (fi >= 3)
-			{
 				if (fi > maxFi) maxFi = fi;
 			}
 			else

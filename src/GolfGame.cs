@@ -75,8 +75,7 @@ public class GolfGame : MonoBehaviour
 	private Quaternion Right;
 	private bool _paused = false;
 	/// <summary>
-	/// Static, so the count outlives a scene reload. It is reset only while hole index 0 is being
-	/// played.
+	/// Static, so the count outlives a scene reload. It is reset only while aiming on hole index 0.
 	/// </summary>
 	private static int _holeInOnes = 0;
 	private Vector3 _lastVel = new Vector3();
@@ -354,7 +353,7 @@ public class GolfGame : MonoBehaviour
 	
 	private void UpdateGolf()
 	{
-		if(Level==0)
+		if(Level==0 && !_puttActivated)
 		{
 			_holeInOnes = 0;
 		}

@@ -281,68 +281,66 @@ public class HandsController : MonoBehaviour {
 
         if (Input.GetKeyDown("y"))
         {
-            // Right hand keys set y from the left hand, not the right; Update then lerps y toward
-            // handDownRightY.
-            rightHand.transform.position = new Vector3(rightHandMin - 0.5f, leftHand.transform.position.y, rightBlackKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin - 0.5f, rightHand.transform.position.y, rightBlackKeysZ);
             rightHandDown = true;
             rightBlack = true;
         }
 
         if (Input.GetKeyDown("h"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin, leftHand.transform.position.y, rightWhiteKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin, rightHand.transform.position.y, rightWhiteKeysZ);
             rightHandDown = true;
         }
 
         if (Input.GetKeyDown("u"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin + 0.5f, leftHand.transform.position.y, rightBlackKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin + 0.5f, rightHand.transform.position.y, rightBlackKeysZ);
             rightHandDown = true;
             rightBlack = true;
         }
 
         if (Input.GetKeyDown("j"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin + 1f, leftHand.transform.position.y, rightWhiteKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin + 1f, rightHand.transform.position.y, rightWhiteKeysZ);
             rightHandDown = true;
         }
 
         if (Input.GetKeyDown("i"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin + 1.5f, leftHand.transform.position.y, rightBlackKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin + 1.5f, rightHand.transform.position.y, rightBlackKeysZ);
             rightHandDown = true;
             rightBlack = true;
         }
 
         if (Input.GetKeyDown("k"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin + 2f, leftHand.transform.position.y, rightWhiteKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin + 2f, rightHand.transform.position.y, rightWhiteKeysZ);
             rightHandDown = true;
         }
 
         if (Input.GetKeyDown("o"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin + 2.5f, leftHand.transform.position.y, rightBlackKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin + 2.5f, rightHand.transform.position.y, rightBlackKeysZ);
             rightHandDown = true;
             rightBlack = true;
         }
 
         if (Input.GetKeyDown("l"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin + 3f, leftHand.transform.position.y, rightWhiteKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin + 3f, rightHand.transform.position.y, rightWhiteKeysZ);
             rightHandDown = true;
         }
 
         if (Input.GetKeyDown("p"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin + 3.5f, leftHand.transform.position.y, rightBlackKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin + 3.5f, rightHand.transform.position.y, rightBlackKeysZ);
             rightHandDown = true;
             rightBlack = true;
         }
 
         if (Input.GetKeyDown(";"))
         {
-            rightHand.transform.position = new Vector3(rightHandMin + 4f, leftHand.transform.position.y, rightWhiteKeysZ);
+            rightHand.transform.position = new Vector3(rightHandMin + 4f, rightHand.transform.position.y, rightWhiteKeysZ);
             rightHandDown = true;
 
         }

@@ -1,14 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// The whittling "you made a" result: it puts the knife away while the result shows.
+/// The whittling "you made a" result: it puts the knife away while the result shows;
+/// WhittleWoodController.WaitAndReset makes it available again.
 /// </summary>
 public class IMadeA : MonoBehaviour
 {
-	public GameObject knife;
+	public KnifeController knife;
 
 	public void hideKnife()
 	{
-		knife.SetActive(false);
+		knife.knifeAvailable = false;
 	}
 }

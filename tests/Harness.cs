@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Host;
 using UnityEngine;
 
@@ -18,9 +19,16 @@ namespace Tests
 		{
 			Debug.Logged += (type, line) => Log.Add(line);
 			// The game reads some data files by paths relative to the project folder, as the player does.
-			var dir = new DirectoryInfo(AppContext.BaseDirectory);
-			while (!File.Exists(Path.Combine(dir.FullName, "Game.sln"))) dir = dir.Parent;
-			Directory.SetCurrentDirectory(dir.FullName);
+			Directory.SetCurrentDirectory(ProjectFolder());
+		}
+
+		static string ProjectFolder([CallerFilePath] string file = "")
+		{
+			var dir = Path.GetDirectoryName(Path.GetDirectoryName(file));
+			if (File.Exists(Path.Combine(dir, "Game.sln"))) return dir;
+			var d = new DirectoryInfo(AppContext.BaseDirectory);
+			while (!File.Exists(Path.Combine(d.FullName, "Game.sln"))) d = d.Parent;
+			return d.FullName;
 		}
 
 		public static void Start(string scene = "MainMenu")

@@ -17,6 +17,7 @@ namespace Host.Scenes
 			var set = start.Add<SetVariable>();
 			set.variable = started;
 			set.value = "1";
+			start.Add<TransitionLoadScene>().sceneToLoad = "BuildADad";
 			Kit.Obj("SceneController").AddComponent<SceneController>().flowchart = flowchart;
 		}
 	}

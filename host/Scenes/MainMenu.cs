@@ -54,13 +54,23 @@ namespace Host.Scenes
 			modal.anim = optionsAnim;
 			options.AddComponent<AudioSource>().playOnAwake = false;
 			options.AddComponent<AnimationPlaySound>().soundClip = Resources.Load<AudioClip>("Audio/SFX/intro_whoosh_05");
-			Kit.Add<ScrollRect>("Scroll", options.transform);
+			var scroll = Kit.Add<ScrollRect>("Scroll", options.transform).transform;
+			Kit.PrefToggle(scroll, "Music", "Music");
+			Kit.PrefToggle(scroll, "Sounds", "Sounds");
+			var music = Kit.Sound("MenuMusic");
+			music.loop = music.playOnAwake = true;
+			var listener = music.gameObject.AddComponent<AudioPlayerPrefListener>();
+			listener.pref = "Music";
+			listener.audioSource = music;
 
 			var menu = Kit.Obj("MainMenu", canvas, typeof(RectTransform));
 			menu.AddComponent<OptionLooper>();
 			var newGame = Kit.Button(menu.transform, "NewGame", "New Game", manager.StartNewGame);
 			manager.defaultSelect = newGame.gameObject.AddComponent<SelectOnEnable>();
 			Kit.Button(menu.transform, "Options", "Options", modal.ToggleMenu);
+			var load = Kit.LoadMenu(canvas).gameObject;
+			Kit.Button(menu.transform, "Load", "Load", () => load.SetActive(true));
+			Kit.Button(menu.transform, "Gallery", "Gallery", () => manager.GoToScene("Gallery"));
 			var back = Kit.Button(menu.transform, "Back", "Back", manager.CloseMainMenu);
 			back.onClick.AddListener(back.gameObject.AddComponent<UISelectionHandler>().DeselectAny);
 			Kit.Button(menu.transform, "Quit", "Quit", manager.QuitApplication);

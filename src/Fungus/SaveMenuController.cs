@@ -159,7 +159,7 @@ namespace Fungus
 
         public void GoToScene(string levelName)
         {
-            SingletonPrefab<TransitionManager>.Instance.SwipeIn(levelName);
+            SingletonPrefab<TransitionManager>.Instance.SwipeIn(levelName, true);
         }
 
         public void PromptGoToTitle()

@@ -164,6 +164,13 @@ namespace Fungus
 		}
 	}
 
+	// Event handler "Game Started": runs its block when the scene starts.
+	public class GameStarted : MonoBehaviour
+	{
+		public Block block;
+		void Start() { block.GetFlowchart().ExecuteBlock(block); }
+	}
+
 	public abstract class Variable : MonoBehaviour
 	{
 		public string Key;

@@ -45,7 +45,7 @@ namespace MoreMountains.Tools
 		}
 	}
 
-	// Spawns pooled copies of Prefab every MinInterval..MaxInterval seconds, offset randomly from this object.
+	// Spawns pooled copies of Prefab (kept under it) every MinInterval..MaxInterval seconds, offset randomly from this object.
 	public class ObjectSpawner : MonoBehaviour
 	{
 		public GameObject Prefab;
@@ -59,7 +59,7 @@ namespace MoreMountains.Tools
 			wait = Random.Range(MinInterval, MaxInterval);
 			pool.RemoveAll(g => g == null);
 			var o = pool.Find(g => !g.activeSelf);
-			if (o == null) pool.Add(o = Instantiate(Prefab));
+			if (o == null) pool.Add(o = Instantiate(Prefab, transform));
 			o.transform.position = transform.position + new Vector3(Random.Range(MinOffset.x, MaxOffset.x), Random.Range(MinOffset.y, MaxOffset.y), Random.Range(MinOffset.z, MaxOffset.z));
 			o.SetActive(true);
 			var p = o.GetComponent<PoolableObject>();

@@ -130,8 +130,10 @@ namespace UnityEngine
 		public string CurrentStateName { get { CheckReset(); return current?.name; } }
 
 		// Unity sets an Animator back to its default state and parameter values when its object is
-		// re-enabled; here that happens at its first use after the re-enable.
-		void OnDisable() { resetPending = true; }
+		// re-enabled; here that happens at its first use after the re-enable (reads while disabling still see the values).
+		bool disabled;
+		void OnDisable() { disabled = true; }
+		void OnEnable() { resetPending = disabled; disabled = false; }
 		void CheckReset()
 		{
 			if (!resetPending || !isActiveAndEnabled) return;

@@ -310,7 +310,7 @@ namespace UnityEngine
 			building = rec.handle;
 			try { builder(); }
 			finally { building = 0; }
-			foreach (var g in all.ToList()) if (g.transform.parent == null && g.sceneHandle == rec.handle && g.activeSelf) Activate(g);
+			foreach (var g in all.ToList()) if (g.transform.parent == null && (g.sceneHandle == rec.handle || g.sceneHandle == DontDestroyHandle && g.components.Any(c => !c.awoken)) && g.activeSelf) Activate(g);
 			var scene = new Scene(rec.handle);
 			SceneManager.RaiseLoaded(scene, mode);
 			foreach (var b in Running().OfType<MonoBehaviour>()) { var m = FindMethod(b.GetType(), "OnLevelWasLoaded"); if (m != null) Invoke(b, m, rec.buildIndex, true, out _); }

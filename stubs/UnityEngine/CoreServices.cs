@@ -172,9 +172,12 @@ namespace UnityEngine
 		public static bool quitRequested;
 		public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
 		public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
-		/// <summary>Writes the screen, blank pixels of Screen's size times superSize, as a PNG file.</summary>
+		/// <summary>Writes the screen, blank pixels of Screen's size times superSize, as a PNG file; a relative
+		/// path is under the player's folder (the parent of dataPath), its folders made as needed.</summary>
 		public static void CaptureScreenshot(string file, int superSize = 1)
 		{
+			file = Path.Combine(dataPath, "..", file);
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
 			File.WriteAllBytes(file, new Texture2D(Screen.width * Math.Max(1, superSize), Screen.height * Math.Max(1, superSize)).EncodeToPNG());
 		}
 	}

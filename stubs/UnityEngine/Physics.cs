@@ -37,9 +37,13 @@ namespace UnityEngine
 		public void AddForce(Vector3 f, ForceMode m = ForceMode.Force) { dv += Change(f, m); }
 		public void AddForce(float x, float y, float z, ForceMode m = ForceMode.Force) { AddForce(new Vector3(x, y, z), m); }
 		public void AddTorque(Vector3 t, ForceMode m = ForceMode.Force) { dw += Change(t, m); }
-		public void Sleep() { velocity = angularVelocity = dv = dw = Vector3.zero; }
+		Vector3? rest;
+		/// <summary>Stops it; it stays asleep (no gravity) until pushed, given speed or moved.</summary>
+		public void Sleep() { velocity = angularVelocity = dv = dw = Vector3.zero; rest = transform.position; }
 		internal void Step(float dt)
 		{
+			if (rest == transform.position && dv == Vector3.zero && dw == Vector3.zero && velocity == Vector3.zero) return;
+			rest = null;
 			if (!isKinematic)
 			{
 				velocity = (velocity + dv + (useGravity ? Physics.gravity * dt : Vector3.zero)) * Mathf.Clamp01(1 - drag * dt);
@@ -166,10 +170,11 @@ namespace UnityEngine
 		{
 			string m = "OnTrigger" + kind + (p.a is Collider2D ? "2D" : "");
 			Component a = (Component)p.a, b = (Component)p.b;
-			if (a != null && b != null)
+			// As Unity's 2D physics, an exit is also sent when the other 2D collider is destroyed.
+			if (a != null && b != null || m == "OnTriggerExit2D")
 			{
-				if (a.gameObject.activeInHierarchy) a.gameObject.SendMessage(m, b, SendMessageOptions.DontRequireReceiver);
-				if (b.gameObject.activeInHierarchy) b.gameObject.SendMessage(m, a, SendMessageOptions.DontRequireReceiver);
+				if (a != null && a.gameObject.activeInHierarchy) a.gameObject.SendMessage(m, b, SendMessageOptions.DontRequireReceiver);
+				if (b != null && b.gameObject.activeInHierarchy) b.gameObject.SendMessage(m, a, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 

@@ -139,7 +139,7 @@ namespace UnityEngine
 			get
 			{
 				var s = this is SpriteRenderer sr && sr.sprite != null ? new Vector3(sr.sprite.rect.width, sr.sprite.rect.height, 0f) / sr.sprite.pixelsPerUnit : Vector3.one;
-				return new Bounds(transform.position, Vector3.Scale(s, transform.lossyScale));
+				return Physics.Box(transform, Vector3.zero, s);
 			}
 		}
 	}
