@@ -106,7 +106,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float v) { Set(name, AnimatorControllerParameterType.Float, v); }
 		public float GetFloat(string name) { return Get(name); }
 		public void SetTrigger(string name) { Set(name, AnimatorControllerParameterType.Trigger, 1); }
-		public void ResetTrigger(string name) { Set(name, AnimatorControllerParameterType.Trigger, 0); }
 
 		// ---- states ----
 		public void Play(string stateName, int layer = -1, float normalizedTime = 0f)

@@ -39,6 +39,5 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) oneShots.Add(clip); }
 		public void Stop() { playing = paused = false; }
 		public void Pause() { if (!isPlaying) return; pausedPos = Elapsed; paused = true; }
-		public void UnPause() { if (!paused) return; paused = false; time = pausedPos; }
 	}
 }

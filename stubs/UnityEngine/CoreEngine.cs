@@ -25,8 +25,7 @@ namespace UnityEngine
 
 		/// <summary>Scene builders by scene name, registered by the host: each builds what the scene holds.</summary>
 		public static readonly Dictionary<string, Action> SceneBuilders = new Dictionary<string, Action>();
-		public static event Action FixedStep, PreUpdate, PostLateUpdate;
-		public static int Frame { get { return frame; } }
+		public static event Action FixedStep, PreUpdate;
 
 		internal static int NewObjectHandle { get { return building != 0 ? building : ActiveHandle; } }
 
@@ -193,7 +192,6 @@ namespace UnityEngine
 			RunInvokes();
 			RunRoutines(false);
 			Each("LateUpdate");
-			PostLateUpdate?.Invoke();
 			RunRoutines(true);
 			foreach (var d in destroyQueue.Where(d => d.at <= Time.time).ToList()) { destroyQueue.Remove(d); DestroyNow(d.obj); }
 			Input.EndFrame();
@@ -284,7 +282,6 @@ namespace UnityEngine
 		{
 			foreach (var p in pendingLoads.ToList())
 			{
-				if (!p.op.allowSceneActivation) { p.op.progress = 0.9f; continue; }
 				pendingLoads.Remove(p);
 				LoadNow(p.name, p.mode);
 				p.op.progress = 1f;
@@ -441,9 +438,7 @@ namespace UnityEngine.SceneManagement
 		Engine.SceneRecord Rec { get { var h = handle; return Engine.scenes.FirstOrDefault(s => s.handle == h); } }
 		public string name { get { return Rec?.name; } }
 		public int buildIndex { get { return Rec?.buildIndex ?? -1; } }
-		public bool isLoaded { get { return Rec != null; } }
 		public bool IsValid() { return Rec != null; }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
 		public GameObject[] GetRootGameObjects()
 		{
 			var h = handle;
@@ -460,9 +455,7 @@ namespace UnityEngine.SceneManagement
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 		internal static void RaiseLoaded(Scene s, LoadSceneMode m) { sceneLoaded?.Invoke(s, m); }
 		public static Scene GetActiveScene() { return new Scene(Engine.ActiveHandle); }
-		public static bool SetActiveScene(Scene s) { if (!s.IsValid()) return false; Engine.ActiveHandle = s.handle; return true; }
 		public static Scene GetSceneByName(string name) { var r = Engine.scenes.LastOrDefault(s => s.name == name); return new Scene(r?.handle ?? 0); }
-		public static int sceneCount { get { return Engine.scenes.Count(s => s.handle != Engine.DontDestroyHandle); } }
 		public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) { Engine.QueueLoad(name, mode); }
 		public static void LoadScene(int index, LoadSceneMode mode = LoadSceneMode.Single) { Engine.QueueLoad(Engine.SceneBuilders.Keys.ElementAt(index), mode); }
 		public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single) { return Engine.QueueLoad(name, mode); }
@@ -475,7 +468,5 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation = true;
-		public int priority;
 	}
 }

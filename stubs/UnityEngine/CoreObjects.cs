@@ -87,7 +87,6 @@ namespace UnityEngine
 		public Scene scene { get { return new Scene(transform.root.gameObject.sceneHandle); } }
 		public bool activeSelf { get { return activeSelfField; } }
 		public bool activeInHierarchy { get { return activeSelfField && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool isStatic;
 
 		public void SetActive(bool value)
 		{
@@ -138,9 +137,6 @@ namespace UnityEngine
 
 		public bool CompareTag(string t) { return tag == t; }
 		public static GameObject Find(string path) { return Engine.Find(path); }
-		public static GameObject FindWithTag(string t) { return FindGameObjectWithTag(t); }
-		public static GameObject FindGameObjectWithTag(string t) { return FindGameObjectsWithTag(t).FirstOrDefault(); }
-		public static GameObject[] FindGameObjectsWithTag(string t) { return Engine.SceneObjects().Where(g => g.activeInHierarchy && g.tag == t).ToArray(); }
 
 		public void SendMessage(string method, SendMessageOptions o = SendMessageOptions.RequireReceiver) { Engine.SendMessage(this, method, null, false, o); }
 		public void SendMessage(string method, object value, SendMessageOptions o = SendMessageOptions.RequireReceiver) { Engine.SendMessage(this, method, value, true, o); }
@@ -194,7 +190,6 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal List<Coroutine> coroutines = new List<Coroutine>();
 		[NonSerialized] internal List<Engine.Invocation> invokes = new List<Engine.Invocation>();
-		public bool useGUILayout;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
@@ -210,10 +205,6 @@ namespace UnityEngine
 
 		public void Invoke(string method, float time) { invokes.Add(new Engine.Invocation { method = method, at = Time.time + time, repeat = -1 }); }
 		public void InvokeRepeating(string method, float time, float repeatRate) { invokes.Add(new Engine.Invocation { method = method, at = Time.time + time, repeat = repeatRate }); }
-		public void CancelInvoke() { invokes.Clear(); }
-		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.method == method); }
-		public bool IsInvoking(string method) { return invokes.Any(i => i.method == method); }
-		public bool IsInvoking() { return invokes.Count > 0; }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -241,32 +232,6 @@ namespace UnityEngine
 	}
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public abstract class CustomYieldInstruction : IEnumerator
-	{
-		public abstract bool keepWaiting { get; }
-		public object Current { get { return null; } }
-		public bool MoveNext() { return keepWaiting; }
-		public void Reset() { }
-	}
-	public sealed class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		float until;
-		public WaitForSecondsRealtime(float s) { until = Time.realtimeSinceStartup + s; }
-		public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-	}
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		Func<bool> f;
-		public WaitUntil(Func<bool> p) { f = p; }
-		public override bool keepWaiting { get { return !f(); } }
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		Func<bool> f;
-		public WaitWhile(Func<bool> p) { f = p; }
-		public override bool keepWaiting { get { return f(); } }
-	}
 
 	public partial class Transform : Component, IEnumerable
 	{
@@ -321,10 +286,7 @@ namespace UnityEngine
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		public int GetSiblingIndex() { return parentField == null ? 0 : parentField.children.IndexOf(this); }
 		public void SetSiblingIndex(int i) { if (parentField == null) return; var l = parentField.children; l.Remove(this); l.Insert(Math.Max(0, Math.Min(i, l.Count)), this); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentField) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (var c in children.ToList()) c.SetParent(null); }
 		public Transform Find(string path)
 		{
 			Transform t = this;
@@ -362,8 +324,6 @@ namespace UnityEngine
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-		public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
 
 		public void Translate(Vector3 d) { Translate(d, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
@@ -401,27 +361,9 @@ namespace UnityEngine
 	{
 		public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta = new Vector2(100, 100);
-		public enum Axis { Horizontal, Vertical }
-		public enum Edge { Left, Right, Top, Bottom }
 		public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
 		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 		public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); } set { var d = value - offsetMin; sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - pivot); } }
-		public Vector2 offsetMax { get { return anchoredPosition + Vector2.Scale(sizeDelta, Vector2.one - pivot); } set { var d = value - offsetMax; sizeDelta += d; anchoredPosition += Vector2.Scale(d, pivot); } }
-		public void SetSizeWithCurrentAnchors(Axis axis, float size) { if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size; }
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size) { SetSizeWithCurrentAnchors(edge == Edge.Left || edge == Edge.Right ? Axis.Horizontal : Axis.Vertical, size); }
-		public void GetWorldCorners(Vector3[] corners)
-		{
-			Rect r = rect;
-			corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin)); corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-			corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax)); corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
-		}
-		public void GetLocalCorners(Vector3[] corners)
-		{
-			Rect r = rect;
-			corners[0] = new Vector3(r.xMin, r.yMin); corners[1] = new Vector3(r.xMin, r.yMax);
-			corners[2] = new Vector3(r.xMax, r.yMax); corners[3] = new Vector3(r.xMax, r.yMin);
-		}
-		public void ForceUpdateRectTransforms() { }
 	}
 }

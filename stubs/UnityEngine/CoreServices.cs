@@ -11,26 +11,21 @@ namespace UnityEngine
 	public static partial class Time
 	{
 		public const float FrameTime = 1f / 60f;
-		public static float time, deltaTime, unscaledTime, unscaledDeltaTime, realtimeSinceStartup, fixedTime;
+		public static float time, deltaTime, unscaledTime, realtimeSinceStartup;
 		public static float timeScale = 1f, fixedDeltaTime = FrameTime;
-		public static int frameCount;
 		internal static float fixedAccum, timeSinceLevelLoadStart;
 		public static float timeSinceLevelLoad { get { return time - timeSinceLevelLoadStart; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		internal static void ResetClock()
 		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = fixedTime = fixedAccum = timeSinceLevelLoadStart = 0;
-			timeScale = 1f; fixedDeltaTime = FrameTime; frameCount = 0;
+			time = deltaTime = unscaledTime = realtimeSinceStartup = fixedAccum = timeSinceLevelLoadStart = 0;
+			timeScale = 1f; fixedDeltaTime = FrameTime;
 		}
 		internal static void Advance()
 		{
-			frameCount++;
-			unscaledDeltaTime = FrameTime;
 			unscaledTime += FrameTime;
 			realtimeSinceStartup += FrameTime;
 			deltaTime = FrameTime * timeScale;
 			time += deltaTime;
-			fixedTime = time;
 		}
 	}
 
@@ -51,7 +46,6 @@ namespace UnityEngine
 	{
 		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
 		static readonly HashSet<string> pendingDown = new HashSet<string>(), pendingUp = new HashSet<string>(), taps = new HashSet<string>();
-		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly Dictionary<string, string[]> buttonKeys = new Dictionary<string, string[]>
 		{
 			{ "Cancel", new[] { "Escape" } }, { "Submit", new[] { "Return", "KeypadEnter" } },
@@ -66,9 +60,6 @@ namespace UnityEngine
 			{ "-", "Minus" }, { "=", "Equals" }, { "'", "Quote" }, { "\\", "Backslash" }, { "mouse 0", "Mouse0" },
 		};
 		public static Vector3 mousePosition;
-		public static Vector2 mouseScrollDelta;
-		public static string inputString = "";
-		public static int touchCount { get { return 0; } }
 
 		/// <summary>A KeyCode name or Unity key name to its KeyCode name; other names (buttons) stay as they are.</summary>
 		public static string Canonical(string name)
@@ -84,16 +75,14 @@ namespace UnityEngine
 		public static void Press(string name) { name = Canonical(name); pendingDown.Add(name); taps.Add(name); }
 		public static void Hold(string name) { pendingDown.Add(Canonical(name)); }
 		public static void Release(string name) { pendingUp.Add(Canonical(name)); }
-		public static void SetAxis(string name, float value) { axes[name] = value; }
 
-		internal static void ResetAll() { held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear(); taps.Clear(); axes.Clear(); mousePosition = Vector3.zero; }
+		internal static void ResetAll() { held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear(); taps.Clear(); mousePosition = Vector3.zero; }
 		internal static void BeginFrame()
 		{
 			down.Clear(); up.Clear();
 			foreach (var k in pendingDown) if (held.Add(k)) down.Add(k);
 			foreach (var k in pendingUp) if (held.Remove(k)) up.Add(k);
 			pendingDown.Clear(); pendingUp.Clear();
-			inputString = string.Concat(down.Where(k => k.Length == 1).Select(k => k.ToLowerInvariant()));
 		}
 		internal static void EndFrame() { foreach (var k in taps) if (held.Contains(k) && !pendingDown.Contains(k)) pendingUp.Add(k); taps.Clear(); }
 
@@ -101,22 +90,16 @@ namespace UnityEngine
 		static bool Button(HashSet<string> set, string b) { return set.Contains(b) || (buttonKeys.TryGetValue(b, out var keys) && keys.Any(set.Contains)); }
 		public static bool GetKey(KeyCode k) { return In(held, k.ToString()); }
 		public static bool GetKeyDown(KeyCode k) { return In(down, k.ToString()); }
-		public static bool GetKeyUp(KeyCode k) { return In(up, k.ToString()); }
 		public static bool GetKey(string k) { return In(held, Canonical(k)); }
 		public static bool GetKeyDown(string k) { return In(down, Canonical(k)); }
-		public static bool GetKeyUp(string k) { return In(up, Canonical(k)); }
 		public static bool GetButton(string b) { return Button(held, b); }
 		public static bool GetButtonDown(string b) { return Button(down, b); }
 		public static bool GetButtonUp(string b) { return Button(up, b); }
-		public static bool GetMouseButton(int i) { return In(held, "Mouse" + i); }
 		public static bool GetMouseButtonDown(int i) { return In(down, "Mouse" + i); }
-		public static bool GetMouseButtonUp(int i) { return In(up, "Mouse" + i); }
 		public static bool anyKey { get { return held.Count > 0; } }
 		public static bool anyKeyDown { get { return down.Count > 0; } }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static float GetAxis(string name)
 		{
-			if (axes.TryGetValue(name, out var v)) return v;
 			if (name == "Horizontal") return (GetKey(KeyCode.RightArrow) || GetKey(KeyCode.D) ? 1 : 0) - (GetKey(KeyCode.LeftArrow) || GetKey(KeyCode.A) ? 1 : 0);
 			if (name == "Vertical") return (GetKey(KeyCode.UpArrow) || GetKey(KeyCode.W) ? 1 : 0) - (GetKey(KeyCode.DownArrow) || GetKey(KeyCode.S) ? 1 : 0);
 			return 0;
@@ -129,7 +112,6 @@ namespace UnityEngine
 	{
 		/// <summary>Raised with each line logged, before it is printed.</summary>
 		public static event Action<LogType, string> Logged;
-		public static bool isDebugBuild = true;
 		static void Write(LogType type, object message)
 		{
 			string line = (type == LogType.Log ? "" : type + ": ") + (message ?? "Null");
@@ -141,16 +123,11 @@ namespace UnityEngine
 		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
 		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-		public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
 		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
 		public static void LogException(Exception e) { Write(LogType.Exception, e); }
-		public static void DrawLine(Vector3 a, Vector3 b, Color c = default(Color), float d = 0) { }
-		public static void DrawRay(Vector3 a, Vector3 b, Color c = default(Color), float d = 0) { }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer }
 
 	public static partial class Application
 	{
@@ -163,11 +140,6 @@ namespace UnityEngine
 				return Path.GetFullPath(string.IsNullOrEmpty(p) ? Path.Combine(Directory.GetCurrentDirectory(), "Data") : p);
 			}
 		}
-		public static string persistentDataPath { get { return dataPath; } }
-		public static bool isPlaying = true, isEditor = false, runInBackground;
-		public static int targetFrameRate = 60;
-		public static string version = "1.0";
-		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		/// <summary>Set once the game asks to quit; the host ends its loop on it.</summary>
 		public static bool quitRequested;
 		public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
@@ -212,15 +184,10 @@ namespace UnityEngine
 			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
 			File.WriteAllLines(FilePath, Values.Select(kv => kv.Key + "\t" + kv.Value));
 		}
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 		public static void SetInt(string key, int v) { Set(key, v.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float v) { Set(key, v.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string v) { Set(key, v); }
 		public static int GetInt(string key, int d = 0) { return Values.TryGetValue(key, out var v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out var r) ? r : d; }
 		public static float GetFloat(string key, float d = 0) { return Values.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var r) ? r : d; }
-		public static string GetString(string key, string d = "") { return Values.TryGetValue(key, out var v) ? v : d; }
 	}
 
 	/// <summary>Assets are blank placeholder files under the Resources folder (the setting GAME_RESOURCES,
@@ -282,7 +249,6 @@ namespace UnityEngine
 			if (!Directory.Exists(dir)) { var one = Load(path, type); return one == null ? new Object[0] : new[] { one }; }
 			return Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta")).OrderBy(f => f, StringComparer.Ordinal).Select(f => Asset(f, type == typeof(Object) ? Default(f) : type)).ToArray();
 		}
-		public static void UnloadUnusedAssets() { }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -290,11 +256,8 @@ namespace UnityEngine
 	public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
 	public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
 	public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
-	public sealed class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
 	public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
-	public sealed class MultilineAttribute : Attribute { public MultilineAttribute() { } public MultilineAttribute(int l) { } }
 	public sealed class ExecuteInEditMode : Attribute { }
-	public sealed class DisallowMultipleComponent : Attribute { }
 	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } public AddComponentMenu(string m, int o) { } }
 	public sealed class ContextMenu : Attribute { public ContextMenu(string m) { } }
 	public sealed class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }

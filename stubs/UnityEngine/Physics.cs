@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 namespace UnityEngine
 {
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum ForceMode2D { Force, Impulse }
 
 	public struct Ray
 	{
@@ -59,14 +58,11 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1, drag, gravityScale = 1;
+		public float drag, gravityScale = 1;
 		public bool isKinematic;
-		Vector2 dv;
-		public void AddForce(Vector2 f, ForceMode2D m = ForceMode2D.Force) { dv += f / mass * (m == ForceMode2D.Force ? Time.fixedDeltaTime : 1); }
 		internal void Step(float dt)
 		{
-			if (!isKinematic) velocity = (velocity + dv + new Vector2(0, -9.81f) * gravityScale * dt) * Mathf.Clamp01(1 - drag * dt);
-			dv = Vector2.zero;
+			if (!isKinematic) velocity = (velocity + new Vector2(0, -9.81f) * gravityScale * dt) * Mathf.Clamp01(1 - drag * dt);
 			transform.position += (Vector3)(velocity * dt);
 		}
 	}
@@ -112,12 +108,6 @@ namespace UnityEngine
 		public Vector2 size = Vector2.one;
 		internal override Vector2 Size { get { return size; } }
 	}
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-		internal override Vector2 Size { get { return Vector2.one * radius * 2; } }
-	}
-
 	public static class Physics
 	{
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);

@@ -26,9 +26,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { Resize(width, height); }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain) { Resize(width, height); this.format = format; }
 
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
-		public void Apply() { }
 
 		/// <summary>Copies from RenderTexture.active (the screen, all black, when none) into this texture.</summary>
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps = true)
@@ -198,7 +195,6 @@ namespace UnityEngine
 	public partial class Camera : Behaviour
 	{
 		public RenderTexture targetTexture;
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public Color backgroundColor = Color.black;
 

@@ -252,7 +252,6 @@ namespace UnityEngine.UI
 		public LineType lineType;
 		[SerializeField] string m_Text = "";
 		[NonSerialized] bool focused;
-		public bool isFocused { get { return focused; } }
 
 		/// <summary>Setting it shows it in textComponent and raises onValueChanged on a change.</summary>
 		public string text
@@ -279,7 +278,6 @@ namespace UnityEngine.UI
 		public RectTransform content;
 		public bool horizontal = true, vertical = true;
 		public Vector2 normalizedPosition = new Vector2(0f, 1f);
-		public float horizontalNormalizedPosition { get { return normalizedPosition.x; } set { normalizedPosition.x = value; } }
 		public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
 	}
 
