@@ -195,7 +195,7 @@ namespace Host
 					case InputField f: sb.Append("input=\"").Append(f.text).Append("\" "); break;
 					case Toggle t: sb.Append("isOn=").Append(t.isOn).Append(' '); break;
 					case Button b: sb.Append(b.interactable ? "[button] " : "[button, off] "); break;
-					case Image i: if (i.sprite != null) sb.Append("sprite=").Append(i.sprite.name).Append(' '); if (i.material != null) sb.Append("material=").Append(i.material.name).Append(' '); break;
+					case Image i: if (i.sprite != null) sb.Append("sprite=").Append(i.sprite.name).Append(' '); if (i.material != Graphic.defaultGraphicMaterial) sb.Append("material=").Append(i.material.name).Append(' '); break;
 					case Part p: sb.Append("color=").Append(p.mainColor).Append(' '); break;
 					case Animator a: sb.Append("state=").Append(a.CurrentStateName).Append(' '); break;
 					case AudioSource s when s.clip != null: sb.Append("clip=").Append(s.clip.name).Append(s.isPlaying ? " (playing) " : " "); break;

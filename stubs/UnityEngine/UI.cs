@@ -118,12 +118,13 @@ namespace UnityEngine.UI
 	public abstract partial class Graphic : UIBehaviour
 	{
 		static Material defaultMaterial;
+		public static Material defaultGraphicMaterial { get { return defaultMaterial ?? (defaultMaterial = new Material { name = "Default UI Material" }); } }
 		[SerializeField] protected Material m_Material;
 		public Color color = Color.white;
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
 		public virtual Material material
 		{
-			get { return m_Material ?? (defaultMaterial ?? (defaultMaterial = new Material { name = "Default UI Material" })); }
+			get { return m_Material ?? defaultGraphicMaterial; }
 			set { m_Material = value; }
 		}
 		public virtual Material materialForRendering { get { return material; } }
