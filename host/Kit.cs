@@ -152,7 +152,10 @@ namespace Host
 				stripes.AddState("SwipeIn");
 				stripes.AddTransition("Idle", "SwipeIn", "Transitioning=true");
 				stripes.AddTransition("SwipeIn", "Idle", "Transitioning=false");
-				Add<Image>("logo", Obj("LoadingProgress", stripes.transform, typeof(RectTransform)).transform);
+				var progress = Obj("LoadingProgress", stripes.transform, typeof(RectTransform)).transform;
+				Add<Image>("logo", progress);
+				var chunk = Add<ImageFillController>("Chunk", progress);
+				chunk.img = chunk.gameObject.AddComponent<Image>();
 				var manager = root.AddComponent<TransitionManager>();
 				manager.stripeAnim = stripes;
 			});

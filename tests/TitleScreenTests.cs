@@ -51,5 +51,18 @@ namespace Tests
 			Assert.Equal(1, state.GetSceneVisited("MainMenu"));
 			Assert.Equal("START", state.currentDadDate.fungusState.currentBlockName);
 		}
+
+		[Fact]
+		public void LoadingScreenOpensTheMenuAndTheIntroAmbienceLastsOnlyThroughItsScenes()
+		{
+			Harness.Start("DDaDDsLoadingScreen");
+			Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			Harness.Run("key space", "key space", "key k", "click Canvas/MainMenu/NewGame", "wait 5");
+			Assert.Equal("BuildADad", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+			Assert.NotNull(GameObject.Find("IntroAmbience"));
+			UnityEngine.SceneManagement.SceneManager.LoadScene("NewHouse");
+			Harness.Run("frames 2");
+			Assert.Null(GameObject.Find("IntroAmbience"));
+		}
 	}
 }

@@ -103,7 +103,11 @@ namespace Host.Scenes
 			var badc = Kit.Obj("DadController", canvas).AddComponent<BuildADadController>();
 			badc.canvasAnimator = anim;
 			Kit.Obj("ScreenShotFrame", canvas, typeof(RectTransform));
-			badc.parts = Dad(Kit.Obj("Dad", canvas, typeof(RectTransform)).transform, out badc.clothes);
+			var dad = Kit.Obj("Dad", canvas, typeof(RectTransform), typeof(PartContainer)).transform;
+			badc.parts = Dad(dad, out badc.clothes);
+			var blueprints = badc.gameObject.AddComponent<BuildADadPrefabBuilder>();
+			blueprints.badc = badc;
+			blueprints.PartLocation = dad;
 
 			var tabs = Kit.Add<UIAccordion>("Tabs", canvas);
 			void Tab(PartPicker picker, string name)
@@ -132,7 +136,7 @@ namespace Host.Scenes
 			}
 			Tab(clothes, "clothes");
 
-			Kit.Button(canvas, "NameThatDad", "Name that dad", badc.NameThatDad);
+			Kit.Button(canvas, "NameThatDad", "Name that dad", badc.NameThatDad).gameObject.AddComponent<RecolorController>();
 			var naming = Kit.Obj("Naming", canvas, typeof(RectTransform)).transform;
 			badc.firstNameInput = Kit.Add<InputField>("FirstName", naming);
 			badc.firstNameInput.onValueChanged.AddListener(badc.ChangeName);

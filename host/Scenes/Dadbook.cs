@@ -23,7 +23,7 @@ namespace Host.Scenes
 				Kit.Label(bar, "Name", "");
 				Kit.Label(bar, "Location", "");
 				Kit.Label(Kit.Obj("Panel", p.transform, typeof(RectTransform)).transform, "BodyText", "");
-				Kit.Add<Image>("PostPicture", p.transform);
+				Kit.Add<Image>("PostPicture", p.transform).gameObject.AddComponent<DadBookLink>();
 				p.AddComponent<DadBookPost>();
 			}).GetComponent<DadBookPost>();
 			var menu = Kit.Obj("Menu", canvas, typeof(RectTransform)).transform;

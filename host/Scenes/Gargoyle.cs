@@ -47,6 +47,9 @@ namespace Host.Scenes
 				pieces[i].Piece1 = pieces[(i + 1) % 3].gameObject;
 				pieces[i].Piece2 = pieces[(i + 2) % 3].gameObject;
 			}
+			var spare = Kit.Obj("SparePiece", null, typeof(BoxCollider)).AddComponent<GargMover>();
+			spare.transform.position = new Vector3(0, -4, 0);
+			spare.Child = Kit.Obj("Stone", spare.transform);
 			garg.gPiece1 = pieces[0].gameObject;
 			garg.gPiece2 = pieces[1].gameObject;
 			garg.gPiece3 = pieces[2].gameObject;

@@ -19,6 +19,7 @@ namespace Host.Scenes
 			set.value = "1";
 			start.Add<TransitionLoadScene>().sceneToLoad = "BuildADad";
 			Kit.Obj("SceneController").AddComponent<SceneController>().flowchart = flowchart;
+			Kit.Obj("IntroAmbience").AddComponent<DontDestroyInScene>().sceneNames = new[] { "IntroPart1", "BuildADad" };
 		}
 	}
 }

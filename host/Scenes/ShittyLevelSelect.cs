@@ -21,6 +21,7 @@ namespace Host.Scenes
 			{
 				var dad = Utils.DAD_NAMES[i];
 				var b = Kit.Button(c.thumbs.transform, dad, dad, null);
+				b.gameObject.AddComponent<ShittyLevelButton>().dadname = b.GetComponentInChildren<Text>();
 				var thumb = b.gameObject.AddComponent<DadThumbnailBehavior>();
 				thumb.dadName = dad;
 				b.onClick.AddListener(() => c.goToProfile(thumb));
