@@ -9,9 +9,9 @@ namespace Host.Scenes
 	{
 		public static void Build()
 		{
-			// Started here directly, the scene holds the game controller and opens at START, as StartEpilgoue sends it.
-			if (Object.FindObjectOfType<MainGameController>() == null)
-				Kit.Obj("MainGameController").AddComponent<MainGameController>().BlockToLoad = "START";
+			// Started here directly, the scene opens at START, as StartEpilgoue sends it.
+			var game = MainGameController.Instance;
+			if (string.IsNullOrEmpty(game.BlockToLoad)) game.BlockToLoad = "START";
 			Kit.Basics();
 			var flowchart = Kit.Obj("Flowchart").AddComponent<Flowchart>();
 			var start = flowchart.CreateBlock(Vector2.zero);
