@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Host;
@@ -16,7 +17,7 @@ namespace Tests
 		{
 			Harness.Start("Dadbook");
 			var posts = GameObject.Find("Canvas/NewsPage/Content").GetComponentsInChildren<DadBookPost>(true);
-			var file = XDocument.Load("Assets/DDaDDs/DadBook/Scripts/test.xml").Root.Elements("post").ToList();
+			var file = XDocument.Load(Directory.GetFiles("Assets", "test.xml", SearchOption.AllDirectories).Single()).Root.Elements("post").ToList();
 			Assert.Equal(file.Count + 5, posts.Length);
 			for (int i = 0; i < file.Count; i++)
 			{

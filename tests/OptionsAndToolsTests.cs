@@ -1,3 +1,4 @@
+using System.Linq;
 using System.IO;
 using Host;
 using UnityEngine;
@@ -57,7 +58,7 @@ namespace Tests
 			Assert.Contains("couldn't find it!!", Harness.Log);
 			Harness.Run("key k", "key s", "key `");
 			var shot = new Texture2D(2, 2);
-			Assert.True(shot.LoadImage(File.ReadAllBytes(Path.Combine(Harness.DataPath, "dreamdaddytestscreenshot.png"))));
+			Assert.True(shot.LoadImage(File.ReadAllBytes(Directory.GetFiles(Harness.DataPath, "*.png").Single())));
 			Assert.Equal(480, shot.width);
 			var dated = Directory.GetFiles(Path.Combine(Harness.DataPath, "..", "ScreenshotFolder"), "*.png");
 			Assert.Single(dated);

@@ -55,7 +55,7 @@ namespace Tests
 		[Fact]
 		public void LoadingScreenOpensTheMenuAndTheIntroAmbienceLastsOnlyThroughItsScenes()
 		{
-			Harness.Start("DDaDDsLoadingScreen");
+			Harness.Start(TransitionManager.LoadingScreenSceneName);
 			Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 			Harness.Run("key space", "key space", "key k", "click Canvas/MainMenu/NewGame", "wait 5");
 			Assert.Equal("BuildADad", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
