@@ -36,6 +36,13 @@ namespace Host
 			return canvas.transform;
 		}
 
+		/// <summary>A story scene started directly, with no block pending, opens at START as a story transition would.</summary>
+		public static void OpenAtStart()
+		{
+			var game = MainGameController.Instance;
+			if (string.IsNullOrEmpty(game.BlockToLoad)) game.BlockToLoad = "START";
+		}
+
 		/// <summary>Sets a serialized field as the inspector would, private ones too.</summary>
 		public static void Set(object target, string field, object value)
 		{

@@ -16,8 +16,7 @@ namespace Host.Scenes
 
 		static void Talk(string who, string line)
 		{
-			var game = MainGameController.Instance;
-			if (string.IsNullOrEmpty(game.BlockToLoad)) game.BlockToLoad = "START";
+			Kit.OpenAtStart();
 			Kit.Basics();
 			var fc = Kit.Obj("Flowchart").AddComponent<Flowchart>();
 			fc.SetIntegerVariable("AmandaCryingTransition", 0);

@@ -38,9 +38,7 @@ namespace Host.Scenes
 			}
 			Kit.Say(start, craig, "See you at the creek.");
 			Kit.Obj("SceneController").AddComponent<SceneController>().flowchart = flowchart;
-			// Arriving here directly, as a story transition would, starts at START.
-			var game = SingletonDad<MainGameController>.Instance;
-			if (string.IsNullOrEmpty(game.BlockToLoad)) game.BlockToLoad = "START";
+			Kit.OpenAtStart();
 		}
 	}
 }

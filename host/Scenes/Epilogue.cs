@@ -9,9 +9,7 @@ namespace Host.Scenes
 	{
 		public static void Build()
 		{
-			// Started here directly, the scene opens at START, as StartEpilgoue sends it.
-			var game = MainGameController.Instance;
-			if (string.IsNullOrEmpty(game.BlockToLoad)) game.BlockToLoad = "START";
+			Kit.OpenAtStart();
 			Kit.Basics();
 			var flowchart = Kit.Obj("Flowchart").AddComponent<Flowchart>();
 			var start = flowchart.CreateBlock(Vector2.zero);
