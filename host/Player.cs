@@ -30,6 +30,16 @@ namespace Host
 			Frames(2);
 		}
 
+		/// <summary>The player's command line: the first scene (else "MainMenu") and `-screen-quality` with a
+		/// quality level's name or number, as a Unity player takes it.</summary>
+		public static string CommandLine(params string[] args)
+		{
+			int q = Array.IndexOf(args, "-screen-quality");
+			if (q >= 0 && q + 1 < args.Length)
+				QualitySettings.SetQualityLevel(int.TryParse(args[q + 1], out var n) ? n : Array.FindIndex(QualitySettings.names, s => s.Equals(args[q + 1], StringComparison.OrdinalIgnoreCase)));
+			return args.Length > 0 && q != 0 ? args[0] : "MainMenu";
+		}
+
 		public static void Frames(int n) { for (int i = 0; i < n && !Application.quitRequested; i++) Engine.Step(); }
 		public static void Wait(float seconds) { Frames(Mathf.CeilToInt(seconds / Time.FrameTime)); }
 
@@ -104,7 +114,7 @@ namespace Host
 	{
 		public static int Main(string[] args)
 		{
-			Player.Start(args.Length > 0 ? args[0] : "MainMenu");
+			Player.Start(Player.CommandLine(args));
 			string line;
 			while (!Application.quitRequested && (line = Console.In.ReadLine()) != null)
 				if (!Player.Execute(line)) break;

@@ -34,7 +34,6 @@ namespace Tests
 		public static void Start(string scene = "MainMenu")
 		{
 			DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "Data");
-			Directory.CreateDirectory(DataPath);
 			Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
 			Log.Clear();
 			Player.Start(scene);

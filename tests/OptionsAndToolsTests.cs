@@ -42,8 +42,7 @@ namespace Tests
 		{
 			try
 			{
-				QualitySettings.SetQualityLevel(0);
-				Harness.Start("Skeeball");
+				Harness.Start(Player.CommandLine("Skeeball", "-screen-quality", "Low"));
 				Assert.Equal("Low", Camera.main.targetTexture.name);
 				Assert.Equal("Low", GameObject.Find("Canvas/Screen").GetComponent<RawImage>().texture.name);
 				Assert.False(Player.Execute("key escape"));

@@ -68,6 +68,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PauseMenuLoadBeforeAnySaveIsLoggedAndSavingGoesOn()
+		{
+			Harness.Start("CraigDate1");
+			Harness.Run("button Pause", "click Canvas/SaveMenu/Load", "click Canvas/SaveMenu/Save");
+			Assert.Contains(Harness.Log, l => l.StartsWith("Exception: System.IO.DirectoryNotFoundException"));
+			Assert.Single(Saves());
+		}
+
+		[Fact]
 		public void AutoSavesWrapAfterSevenAndManualNamesAreScrubbed()
 		{
 			Harness.Start("CraigDate1");

@@ -50,7 +50,7 @@ namespace Fungus
 			if (source == null) source = gameObject.AddComponent<AudioSource>();
 		}
 
-		// The same clip already playing is left alone; audio is not heard here, so fades only move the volume.
+		// The same clip already playing is left alone; fadeDuration and atTime are not used.
 		public void PlayMusic(AudioClip musicClip, bool loop, float fadeDuration, float atTime)
 		{
 			if (source.clip == musicClip && source.isPlaying) return;

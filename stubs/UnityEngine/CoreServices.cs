@@ -131,13 +131,13 @@ namespace UnityEngine
 
 	public static partial class Application
 	{
-		/// <summary>From the setting GAME_DATA_PATH, else ./Data under the working folder.</summary>
+		/// <summary>From the setting GAME_DATA_PATH, else ./Data under the working folder; made if missing, as a player's data folder always exists.</summary>
 		public static string dataPath
 		{
 			get
 			{
 				var p = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
-				return Path.GetFullPath(string.IsNullOrEmpty(p) ? Path.Combine(Directory.GetCurrentDirectory(), "Data") : p);
+				return Directory.CreateDirectory(Path.GetFullPath(string.IsNullOrEmpty(p) ? Path.Combine(Directory.GetCurrentDirectory(), "Data") : p)).FullName;
 			}
 		}
 		/// <summary>Set once the game asks to quit; the host ends its loop on it.</summary>
@@ -181,7 +181,6 @@ namespace UnityEngine
 		static void Set(string key, string v) { Values[key] = v; Save(); }
 		public static void Save()
 		{
-			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FilePath)));
 			File.WriteAllLines(FilePath, Values.Select(kv => kv.Key + "\t" + kv.Value));
 		}
 		public static void SetInt(string key, int v) { Set(key, v.ToString(CultureInfo.InvariantCulture)); }
@@ -215,11 +214,8 @@ namespace UnityEngine
 			if (cache.TryGetValue(key, out var o)) return o;
 			o = (Object)Activator.CreateInstance(type, true);
 			o.name = Path.GetFileNameWithoutExtension(file);
-			AssetLoaded?.Invoke(o, file);
 			return cache[key] = o;
 		}
-		/// <summary>Lets an asset type fill itself from its file (text of a TextAsset, pixels of a texture).</summary>
-		internal static event Action<Object, string> AssetLoaded;
 		static Type Default(string file)
 		{
 			var ext = Path.GetExtension(file).ToLowerInvariant();

@@ -104,7 +104,8 @@ namespace UnityEngine.EventSystems
 				var sel = t.GetComponent<UI.Selectable>();
 				if (sel != null && sel.IsActive() && sel.IsInteractable()) sel.Select();
 				var e = new PointerEventData(EventSystem.current);
-				foreach (var h in handlers) h.OnPointerClick(e);
+				// As Unity's event system does, an exception thrown by a handler is logged and the player goes on.
+				foreach (var h in handlers) try { h.OnPointerClick(e); } catch (Exception x) { Debug.LogException(x); }
 				return true;
 			}
 			return false;
