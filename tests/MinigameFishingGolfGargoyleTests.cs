@@ -74,16 +74,10 @@ namespace Tests
 			Harness.Run("button Fire1", "wait 0.8");
 		}
 
-		static void Golf()
-		{
-			Harness.Start("MiniGolf");
-			MainGameController.Instance.currentGameState.currentDadDate = new DateInfo("Brian", "BrianDate1"); // as his date brought us here
-		}
-
 		[Fact]
 		public void GolfScoresEachHoleThenSwipesBackToTheDate()
 		{
-			Golf();
+			Harness.Start("MiniGolf");
 			Assert.Equal("READY!", Text("Canvas/Banner"));
 			Harness.Run("wait 2.2");
 			Assert.Equal("HOLE 1", Text("Canvas/HoleNum"));
@@ -104,7 +98,7 @@ namespace Tests
 		[Fact]
 		public void GolfPitAndRunningOutOfTimeMissThenTheLastHolePicksTheLesserBlock()
 		{
-			Golf();
+			Harness.Start("MiniGolf");
 			Harness.Run("wait 2.2");
 			Putt(45);
 			Assert.Equal("MISS!", Text("Canvas/Banner"));
@@ -120,7 +114,6 @@ namespace Tests
 		static void Gargoyle()
 		{
 			Harness.Start("Gargoyle");
-			MainGameController.Instance.currentGameState.currentDadDate = new DateInfo("Damien", "DamienDate2");
 			Harness.Run("wait 1.5");
 			Assert.Equal("FIX THAT GARG!!", Text("Canvas/Banner"));
 			Harness.Run("wait 3");

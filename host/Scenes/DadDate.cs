@@ -17,10 +17,9 @@ namespace Host.Scenes
 
 		static void Build(string dad, int date)
 		{
-			// Opened with no date under way (from the command line, as the editor would): block START
-			// runs and LoadIntoScene takes the date from the scene name.
-			var game = MainGameController.Instance;
-			if (game.currentGameState?.currentDadDate == null) game.BlockToLoad = "START";
+			// Opened with no block pending (from the command line, as the editor would): block START runs
+			// and, with no date under way, LoadIntoScene takes the date from the scene name.
+			Kit.OpenAtStart();
 
 			var canvas = Kit.Basics();
 			var music = Resources.Load<AudioClip>("Audio/Music/date_theme");
