@@ -150,6 +150,8 @@ namespace Tests
 		public void GargoyleRefusesATurnedOrOutOfOrderPieceAndFailsWhenTimeRunsOut()
 		{
 			Gargoyle();
+			Harness.Run("click SparePiece");
+			Assert.DoesNotContain(Harness.Log, l => l.StartsWith("Exception"));
 			Assert.False(Fit("Body"));
 			Assert.Contains("NAH GAMER", Harness.Log);
 			Assert.False(Fit("Base", 90));

@@ -48,7 +48,7 @@ namespace Host.Scenes
 				pieces[i].Piece2 = pieces[(i + 2) % 3].gameObject;
 			}
 			var spare = Kit.Obj("SparePiece", null, typeof(BoxCollider)).AddComponent<GargMover>();
-			spare.transform.position = new Vector3(0, -4, 0);
+			spare.transform.position = new Vector3(0, -4, -20); // behind the camera: the pointer's ray reaches only the three pieces
 			spare.Child = Kit.Obj("Stone", spare.transform);
 			garg.gPiece1 = pieces[0].gameObject;
 			garg.gPiece2 = pieces[1].gameObject;
