@@ -57,9 +57,18 @@ namespace Host
 		}
 		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
+		/// <summary>The active object at path; a segment "Name#N" picks the Nth (from 1) of the children of that name.</summary>
 		static GameObject Need(string path)
 		{
-			var g = GameObject.Find(path);
+			var at = path.Split('#', 2);
+			var g = GameObject.Find(at[0]);
+			if (g != null && at.Length > 1)
+			{
+				var rest = at[1].Split('/', 2);
+				var (parent, name) = (g.transform.parent, g.name);
+				g = Engine.SceneObjects().Where(o => o.transform.parent == parent && o.name == name && o.activeInHierarchy).ElementAtOrDefault(int.Parse(rest[0]) - 1);
+				if (g != null && rest.Length > 1) g = g.transform.Find(rest[1])?.gameObject;
+			}
 			if (g == null) Debug.LogWarning("No active object at " + path);
 			return g;
 		}

@@ -53,13 +53,13 @@ namespace Tests
 			Assert.Equal(("Homer", "Craig Date 1"), (rows[1].playerName.text, rows[1].lastLocation.text));
 			Assert.NotNull(rows[0].playerAvatar.sprite);
 
-			Harness.Run("click Canvas/LoadMenu/Content/SavedGame(Clone)/Continue", "wait 3");
+			Harness.Run("click Canvas/LoadMenu/Content/SavedGame(Clone)#2/Continue", "wait 3");
 			Assert.Equal("CraigDate1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-			Assert.Equal(2, Fungus.MenuDialog.ActiveMenuDialog.DisplayedOptionsCount);
+			Assert.Equal("Hey there, neighbor. Glad you could make it.", GameObject.Find("Canvas/SayDialog/StoryText").GetComponent<Text>().text);
 			var portrait = GameObject.Find("Stage/Canvas/Craig_Portrait").GetComponent<Image>();
 			Assert.Equal("neutral", portrait.sprite.name);
 			Assert.Equal("date_theme", GameObject.Find("FungusManager").GetComponent<AudioSource>().clip.name);
-			Assert.Equal(3, MainGameController.Instance.currentGameState.currentDadDate.DateScores["Craig"].totalDad);
+			Assert.Equal(0, MainGameController.Instance.currentGameState.currentDadDate.DateScores["Craig"].totalDad);
 
 			OpenLoadMenu();
 			Harness.Run("click Canvas/LoadMenu/Content/SavedGame(Clone)/Delete", "click Canvas/LoadMenu/Content/SavedGame(Clone)/Yes", "wait 1");
