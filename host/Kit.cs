@@ -104,6 +104,15 @@ namespace Host
 			return s;
 		}
 
+		/// <summary>Pauses source while PlayerPrefs pref is off and plays it again when switched on.</summary>
+		public static AudioSource Listen(AudioSource source, string pref)
+		{
+			var listener = source.gameObject.AddComponent<AudioPlayerPrefListener>();
+			listener.pref = pref;
+			listener.audioSource = source;
+			return source;
+		}
+
 		/// <summary>An options toggle keeping its state in PlayerPrefs under pref (on by default).</summary>
 		public static void PrefToggle(Transform parent, string name, string pref)
 		{

@@ -13,7 +13,7 @@ namespace Tests
 		static AudioSource Music { get { return GameObject.Find("MenuMusic").GetComponent<AudioSource>(); } }
 
 		[Fact]
-		public void OptionTogglesStoreTheirPrefAndTheMusicFollowsOnlyItsOwn()
+		public void OptionTogglesStoreTheirPrefAndEachSoundFollowsOnlyItsOwn()
 		{
 			Harness.Start();
 			Harness.Run("key space", "key space", "key k", "click Canvas/MainMenu/Options");
@@ -33,8 +33,12 @@ namespace Tests
 			Assert.True(Music.isPlaying);
 
 			Player.Start("CraigDate1");
-			Harness.Run("button Pause", "click Canvas/SaveMenu/Music");
+			var hum = GameObject.Find("Canvas/SayDialog/FastForward/Hum").GetComponent<AudioSource>();
+			Harness.Run("button Pause", "click Canvas/SaveMenu/Music", "click Canvas/SaveMenu/Sounds");
 			Assert.Equal(0, PlayerPrefs.GetInt("Music"));
+			Assert.True(hum.isPlaying);
+			Harness.Run("click Canvas/SaveMenu/Sounds");
+			Assert.False(hum.isPlaying);
 		}
 
 		[Fact]

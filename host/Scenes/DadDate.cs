@@ -100,7 +100,7 @@ namespace Host.Scenes
 			ff.GetComponent<Button>().onClick.AddListener(() => ff.FastForward(true));
 			ff.inner = ff.GetComponent<Image>(); ff.border = Kit.Add<Image>("Border", ff.transform);
 			ff.defaultMaterial = new Material { name = "FF" }; ff.downMaterial = new Material { name = "FFDown" }; ff.shadowMaterial = new Material { name = "FFShadow" };
-			Kit.Set(ff, "hum", Kit.Sound("Hum", ff.transform)); Kit.Set(ff, "sfx", Kit.Sound("Sfx", ff.transform));
+			Kit.Set(ff, "hum", Kit.Listen(Kit.Sound("Hum", ff.transform), "Sounds")); Kit.Set(ff, "sfx", Kit.Sound("Sfx", ff.transform));
 			Kit.Set(ff, "startSound", sfx); Kit.Set(ff, "stopSound", sfx); Kit.Set(ff, "disabledSound", sfx);
 			Kit.Set(ff, "effectAnim", Kit.Add<Animator>("Effect", ff.transform));
 

@@ -24,7 +24,7 @@ namespace Host.Scenes
 			anim.AddTransition("TitleScreenIntroPart2", "TitleScreen");
 			anim.AddTransition("TitleScreen", "MainMenu", "Next");
 			anim.AddTransition("MainMenu", "TitleScreen", "Back");
-			title.AddComponent<AudioSource>().playOnAwake = false;
+			Kit.Listen(title.AddComponent<AudioSource>(), "Sounds").playOnAwake = false;
 			title.AddComponent<AnimationAudioArray>().clips = new[] { Resources.Load<AudioClip>("Audio/SFX/intro_whoosh_05") };
 			var manager = title.AddComponent<TitleScreenManager>();
 			manager.dadBGs = new[] { new Material { name = "DadBG" } };
@@ -57,11 +57,8 @@ namespace Host.Scenes
 			var scroll = Kit.Add<ScrollRect>("Scroll", options.transform).transform;
 			Kit.PrefToggle(scroll, "Music", "Music");
 			Kit.PrefToggle(scroll, "Sounds", "Sounds");
-			var music = Kit.Sound("MenuMusic");
+			var music = Kit.Listen(Kit.Sound("MenuMusic"), "Music");
 			music.loop = music.playOnAwake = true;
-			var listener = music.gameObject.AddComponent<AudioPlayerPrefListener>();
-			listener.pref = "Music";
-			listener.audioSource = music;
 
 			var menu = Kit.Obj("MainMenu", canvas, typeof(RectTransform));
 			menu.AddComponent<OptionLooper>();
