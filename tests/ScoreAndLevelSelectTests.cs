@@ -21,9 +21,9 @@ namespace Tests
 			Harness.Run("wait 2", "click Canvas/SayDialog", "click Canvas/SayDialog", "wait 1", "click Canvas/MenuDialog/Option1", "click Canvas/SayDialog", "wait 6");
 			Assert.Equal("ScoreScreen", Scene);
 			Assert.Equal("Craig", GameObject.Find("Canvas/Background/Portrait/Dad").GetComponent<Image>().sprite.name);
-			Assert.Equal("S", Text("Canvas/Background/Badge/Letter"));
+			Assert.Equal("B", Text("Canvas/Background/Badge/Letter"));
 			Assert.Equal("247202", Text("Canvas/Background/DadPoints"));
-			Assert.Equal("98765430", Text("Canvas/Background/Total"));
+			Assert.Equal("59260800", Text("Canvas/Background/Total"));
 			foreach (var bar in new[] { "Support", "Thirsty", "Cool", "Sarcasm", "Wisdom", "DadJoke" })
 				Assert.InRange(GameObject.Find("Canvas/Background/" + bar).GetComponent<RectTransform>().sizeDelta.x, 194.2f, 777.5f);
 			Harness.Run("key space", "wait 2");
@@ -36,6 +36,14 @@ namespace Tests
 			Assert.Equal(1, SteamManager.GetStat("STAT_DATES_CRAIG_U"));
 			Harness.Run("click SayDialog", "wait 2");
 			Assert.Equal("ShittyLevelSelect", Scene);
+		}
+
+		[Fact]
+		public void TheComplimentRanksTheDateAboveTheTease()
+		{
+			Harness.Start("CraigDate1");
+			Harness.Run("wait 2", "click Canvas/SayDialog", "click Canvas/SayDialog", "wait 1", "click Canvas/MenuDialog/Option0", "click Canvas/SayDialog", "wait 6");
+			Assert.Equal("A", Text("Canvas/Background/Badge/Letter"));
 		}
 
 		[Fact]

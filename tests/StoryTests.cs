@@ -29,7 +29,7 @@ namespace Tests
 			Assert.Equal(1, Date.dateNumber);
 			var p = Date.DateScores["Craig"];
 			Assert.Equal((1, 1, 1, 1), (p.dadPoints, p.daddyPoints, p.badPoints, p.nadPoints));
-			Assert.Equal((3, 10, -5, 10), (p.totalDad, p.totalDaddy, p.totalMin, p.totalMax));
+			Assert.Equal((3, 10, -5, 20), (p.totalDad, p.totalDaddy, p.totalMin, p.totalMax));
 			var s = Date.fungusState;
 			Assert.Equal(("Compliment", 3), (s.currentBlockName, s.currentCommandIndex));
 			var actor = s.StageMap["Craig"];

@@ -148,7 +148,7 @@ namespace Host.Scenes
 			var show = start.Add<Portrait>();
 			show.stage = stage; show.character = man; show.portrait = man.GetPortrait("neutral"); show.toPosition = stage.GetPosition("Right"); show.facing = FacingDirection.Left;
 			start.Add<PlayMusic>().musicClip = music;
-			var minMax = start.Add<AddDadMinMax>(); minMax.name = dad; minMax.minPoints = 5; minMax.maxPoints = 10;
+			var minMax = start.Add<AddDadMinMax>(); minMax.name = dad; minMax.minPoints = 5; minMax.maxPoints = 20;
 			Kit.Say(start, man, date == 1 ? "Hey there, neighbor. Glad you could make it." : "Back again, neighbor?");
 			var face = start.Add<ExpressionChange>(); face.character = dad; face.expression = "smile";
 			Kit.Say(start, you, "Wouldn't miss it.");
