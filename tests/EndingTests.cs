@@ -19,6 +19,7 @@ namespace Tests
 		{
 			SteamManager.Reset();
 			Harness.Start("Epilogue");
+			Harness.Run("click MenuDialog/Option0");
 			Assert.Equal(new[] { "CraigGoodEnding" }, Global.CompletedEndings);
 			Assert.True(Global.NewDadPlus);
 			Assert.Equal(1, Global.TimesFinished);
@@ -49,7 +50,9 @@ namespace Tests
 		public void AnEndingIsRecordedOnceWhileEveryFinishCounts()
 		{
 			Harness.Start("Epilogue");
+			Harness.Run("click MenuDialog/Option0");
 			Player.Start("Epilogue");
+			Harness.Run("click MenuDialog/Option0");
 			Assert.Equal(new[] { "CraigGoodEnding" }, Global.CompletedEndings);
 			Assert.Equal(2, Global.TimesFinished);
 			Assert.Equal(2, Global.HallOfDads.Count);
@@ -59,8 +62,7 @@ namespace Tests
 		public void CreditsGoBackToTheMenuWithoutAGoodEndingAndCrawlUnlessAKeyIsHeld()
 		{
 			Harness.Start("Epilogue");
-			MainGameController.Instance.currentGameState.stringFungusVars["DadEndingKey"] = "CraigBadEnding";
-			Harness.Run("wait 2", "wait 4");
+			Harness.Run("click MenuDialog/Option1", "wait 2", "wait 4");
 			Assert.Equal("Credits", Scene);
 			Harness.Run("hold space", "wait 5", "release space");
 			Assert.Equal("MainMenu", Scene);

@@ -1,5 +1,6 @@
-// Scene "Epilogue": the story's end; its START block sets the ending, flags the end of the game, sets an
-// achievement and goes on to the credits.
+// Scene "Epilogue": the story's end; its START block offers two endings (Craig's good one, Robert's bad one).
+// The chosen block sets the romanced dad and the ending, flags the end of the game, sets an achievement and
+// goes on to the credits.
 using Fungus;
 using UnityEngine;
 
@@ -14,19 +15,24 @@ namespace Host.Scenes
 			var flowchart = Kit.Obj("Flowchart").AddComponent<Flowchart>();
 			var start = flowchart.CreateBlock(Vector2.zero);
 			start.BlockName = "START";
-			foreach (var (key, value) in new[] { ("RomancedDad", "Craig"), ("DadEndingKey", "CraigGoodEnding") })
+			foreach (var (dad, ending, line) in new[] { ("Craig", "CraigGoodEnding", "Move in with Craig."), ("Robert", "RobertBadEnding", "Leave with Robert.") })
 			{
-				flowchart.SetStringVariable(key, "");
-				var set = start.Add<SetVariable>();
-				set.variable = flowchart.GetVariable(key);
-				set.value = value;
+				var end = Kit.NewBlock(flowchart, ending);
+				var option = start.Add<Menu>(); option.text = line; option.targetBlock = end;
+				foreach (var (key, value) in new[] { ("RomancedDad", dad), ("DadEndingKey", ending) })
+				{
+					flowchart.SetStringVariable(key, "");
+					var set = end.Add<SetVariable>();
+					set.variable = flowchart.GetVariable(key);
+					set.value = value;
+				}
+				end.Add<EndGameFlag>();
+				var achievement = end.Add<SetAchievement>();
+				achievement.API_ID = "ACHIEVEMENT_ENDING_" + dad.ToUpper();
+				achievement.API_STAT_ID = "STAT_ENDINGS_" + dad.ToUpper();
+				achievement.current_progress = achievement.max_progress = 1;
+				end.Add<TransitionLoadScene>().sceneToLoad = "Credits";
 			}
-			start.Add<EndGameFlag>();
-			var achievement = start.Add<SetAchievement>();
-			achievement.API_ID = "ACHIEVEMENT_ENDING_CRAIG";
-			achievement.API_STAT_ID = "STAT_ENDINGS_CRAIG";
-			achievement.current_progress = achievement.max_progress = 1;
-			start.Add<TransitionLoadScene>().sceneToLoad = "Credits";
 			Kit.Obj("SceneController").AddComponent<SceneController>().flowchart = flowchart;
 		}
 	}
