@@ -17,10 +17,9 @@ namespace Host.Scenes
 
 		static void Build(string dad, int date)
 		{
-			// Opened with no date under way (from the command line, as the editor would): block START
-			// runs and LoadIntoScene takes the date from the scene name.
-			var game = MainGameController.Instance;
-			if (game.currentGameState?.currentDadDate == null) game.BlockToLoad = "START";
+			// Opened with no block pending (from the command line, as the editor would): block START runs
+			// and, with no date under way, LoadIntoScene takes the date from the scene name.
+			Kit.OpenAtStart();
 
 			var canvas = Kit.Basics();
 			var music = Resources.Load<AudioClip>("Audio/Music/date_theme");
@@ -101,7 +100,7 @@ namespace Host.Scenes
 			ff.GetComponent<Button>().onClick.AddListener(() => ff.FastForward(true));
 			ff.inner = ff.GetComponent<Image>(); ff.border = Kit.Add<Image>("Border", ff.transform);
 			ff.defaultMaterial = new Material { name = "FF" }; ff.downMaterial = new Material { name = "FFDown" }; ff.shadowMaterial = new Material { name = "FFShadow" };
-			Kit.Set(ff, "hum", Kit.Sound("Hum", ff.transform)); Kit.Set(ff, "sfx", Kit.Sound("Sfx", ff.transform));
+			Kit.Set(ff, "hum", Kit.Listen(Kit.Sound("Hum", ff.transform), "Sounds")); Kit.Set(ff, "sfx", Kit.Sound("Sfx", ff.transform));
 			Kit.Set(ff, "startSound", sfx); Kit.Set(ff, "stopSound", sfx); Kit.Set(ff, "disabledSound", sfx);
 			Kit.Set(ff, "effectAnim", Kit.Add<Animator>("Effect", ff.transform));
 
@@ -149,7 +148,7 @@ namespace Host.Scenes
 			var show = start.Add<Portrait>();
 			show.stage = stage; show.character = man; show.portrait = man.GetPortrait("neutral"); show.toPosition = stage.GetPosition("Right"); show.facing = FacingDirection.Left;
 			start.Add<PlayMusic>().musicClip = music;
-			var minMax = start.Add<AddDadMinMax>(); minMax.name = dad; minMax.minPoints = 5; minMax.maxPoints = 10;
+			var minMax = start.Add<AddDadMinMax>(); minMax.name = dad; minMax.minPoints = 5; minMax.maxPoints = 20;
 			Kit.Say(start, man, date == 1 ? "Hey there, neighbor. Glad you could make it." : "Back again, neighbor?");
 			var face = start.Add<ExpressionChange>(); face.character = dad; face.expression = "smile";
 			Kit.Say(start, you, "Wouldn't miss it.");
