@@ -198,7 +198,6 @@ namespace Fungus
 				if (selected == null) selected = FindObjectOfType<Flowchart>();
 				return selected;
 			}
-			set { selected = value; }
 		}
 	}
 }

@@ -76,7 +76,6 @@ namespace Fungus
 				if (canvas == null) canvas = GetComponentInChildren<Canvas>(true);
 				return canvas;
 			}
-			set { canvas = value; }
 		}
 
 		public RectTransform GetPosition(string positionName)

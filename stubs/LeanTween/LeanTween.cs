@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeOutQuad, easeInOutQuad, easeOutCubic, easeOutSine }
+public enum LeanTweenType { linear, easeOutCubic, easeOutSine }
 
 public class LTDescr
 {
@@ -19,9 +19,8 @@ public class LTDescr
 	internal float Ease(float p)
 	{
 		string n = ease.ToString();
-		Func<float, float> f = n.Contains("Sine") ? x => 1 - Mathf.Cos(x * Mathf.PI / 2) : n.Contains("Cubic") ? x => x * x * x : n.Contains("Quad") ? x => x * x : (Func<float, float>)null;
-		if (f == null) return p;
-		return n.Contains("InOut") ? (p < 0.5f ? f(2 * p) / 2 : 1 - f(2 - 2 * p) / 2) : n.Contains("Out") ? 1 - f(1 - p) : f(p);
+		Func<float, float> f = n.Contains("Sine") ? x => 1 - Mathf.Cos(x * Mathf.PI / 2) : n.Contains("Cubic") ? x => x * x * x : (Func<float, float>)null;
+		return f == null ? p : 1 - f(1 - p);
 	}
 }
 

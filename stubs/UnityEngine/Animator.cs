@@ -17,7 +17,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		internal string name;
-		public float normalizedTime, length;
 		/// <summary>True for the state's name, with or without the "Base Layer." prefix.</summary>
 		public bool IsName(string n) { return name != null && (n == name || n == "Base Layer." + name); }
 	}
@@ -108,20 +107,11 @@ namespace UnityEngine
 		public void SetTrigger(string name) { Set(name, AnimatorControllerParameterType.Trigger, 1); }
 
 		// ---- states ----
-		public void Play(string stateName, int layer = -1, float normalizedTime = 0f)
-		{
-			CheckReset();
-			var s = states.FirstOrDefault(x => x.name == stateName || "Base Layer." + x.name == stateName);
-			if (s == null) { Debug.LogWarning("Animator.Play: state " + stateName + " not found"); return; }
-			Enter(s);
-			stateTime = normalizedTime * s.length;
-		}
-
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
 			CheckReset();
 			if (current == null) return new AnimatorStateInfo();
-			return new AnimatorStateInfo { name = current.name, length = current.length, normalizedTime = current.length > 0 ? stateTime / current.length : 0f };
+			return new AnimatorStateInfo { name = current.name };
 		}
 
 		void Enter(AnimatorState s) { current = s; stateTime = 0f; }

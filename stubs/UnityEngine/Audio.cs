@@ -25,11 +25,6 @@ namespace UnityEngine
 		float Elapsed { get { return paused ? pausedPos : (Now - startedAt) * Mathf.Abs(pitch); } }
 
 		public bool isPlaying { get { return playing && !paused && clip != null && (loop || Elapsed < Length); } }
-		public float time
-		{
-			get { float e = Elapsed, l = Length; return !playing || l <= 0 ? 0f : loop ? e % l : Mathf.Min(e, l); }
-			set { if (paused) pausedPos = value; else startedAt = Now - value / Mathf.Max(Mathf.Abs(pitch), 0.0001f); }
-		}
 
 		void OnEnable() { if (playOnAwake && clip != null) Play(); }
 		void OnDisable() { Stop(); }

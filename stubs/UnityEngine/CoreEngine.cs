@@ -67,18 +67,8 @@ namespace UnityEngine
 			try { result = m.Invoke(o, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 			catch (ArgumentException e) { Debug.LogException(e); }
-			if (result is IEnumerator r && o is MonoBehaviour mb) StartCoroutine(mb, r, m.Name);
+			if (result is IEnumerator r && o is MonoBehaviour mb) StartCoroutine(mb, r);
 			return true;
-		}
-		/// <summary>Calls a method by name with these arguments, as Unity's messages and Fungus's Call Method do.</summary>
-		public static object Send(Component c, string method, params object[] args)
-		{
-			for (var t = c.GetType(); t != null; t = t.BaseType)
-			{
-				var m = t.GetMethods(Any).FirstOrDefault(x => x.Name == method && x.GetParameters().Length == args.Length);
-				if (m != null) return m.Invoke(c, args);
-			}
-			throw new MissingMethodException(c.GetType().Name, method);
 		}
 		internal static void SendMessage(GameObject g, string method, object value, bool hasValue, SendMessageOptions o)
 		{
@@ -213,9 +203,9 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator r, string name)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator r)
 		{
-			var c = new Coroutine { owner = owner, routine = r, methodName = name };
+			var c = new Coroutine { owner = owner, routine = r };
 			if (r == null) { c.done = true; return c; }
 			if (!owner.gameObject.activeInHierarchy)
 			{
@@ -437,17 +427,11 @@ namespace UnityEngine.SceneManagement
 		internal Scene(int h) { handle = h; }
 		Engine.SceneRecord Rec { get { var h = handle; return Engine.scenes.FirstOrDefault(s => s.handle == h); } }
 		public string name { get { return Rec?.name; } }
-		public int buildIndex { get { return Rec?.buildIndex ?? -1; } }
-		public bool IsValid() { return Rec != null; }
 		public GameObject[] GetRootGameObjects()
 		{
 			var h = handle;
 			return Engine.SceneObjects().Where(g => g.transform.parent == null && g.sceneHandle == h).ToArray();
 		}
-		public override bool Equals(object o) { return o is Scene s && s.handle == handle; }
-		public override int GetHashCode() { return handle; }
-		public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
-		public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
 	}
 
 	public static class SceneManager
@@ -457,7 +441,6 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() { return new Scene(Engine.ActiveHandle); }
 		public static Scene GetSceneByName(string name) { var r = Engine.scenes.LastOrDefault(s => s.name == name); return new Scene(r?.handle ?? 0); }
 		public static void LoadScene(string name, LoadSceneMode mode = LoadSceneMode.Single) { Engine.QueueLoad(name, mode); }
-		public static void LoadScene(int index, LoadSceneMode mode = LoadSceneMode.Single) { Engine.QueueLoad(Engine.SceneBuilders.Keys.ElementAt(index), mode); }
 		public static AsyncOperation LoadSceneAsync(string name, LoadSceneMode mode = LoadSceneMode.Single) { return Engine.QueueLoad(name, mode); }
 	}
 }

@@ -48,8 +48,6 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, null, null); }
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Engine.Clone(original, parent, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Clone(original, null, position, rotation); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type t) { return FindObjectsOfType(t).FirstOrDefault(); }
@@ -84,7 +82,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
-		public Scene scene { get { return new Scene(transform.root.gameObject.sceneHandle); } }
 		public bool activeSelf { get { return activeSelfField; } }
 		public bool activeInHierarchy { get { return activeSelfField && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -113,20 +110,16 @@ namespace UnityEngine
 			var c = (Component)Activator.CreateInstance(t, true);
 			AddInternal(c);
 			foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var rt in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+				if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
 			Engine.ComponentAdded(c);
 			return c;
 		}
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
 		public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
-		public Component[] GetComponents(Type t) { return components.Where(c => t.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.Walk(includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray(); }
-		public Component GetComponentInChildren(Type t, bool includeInactive = false) { return transform.Walk(includeInactive).Select(g => g.GetComponent(t)).FirstOrDefault(c => c != null); }
 		public T GetComponentInParent<T>() { return GetComponentsInParent<T>().FirstOrDefault(); }
 		public T[] GetComponentsInParent<T>(bool includeInactive = false)
 		{
@@ -135,14 +128,12 @@ namespace UnityEngine
 			return list.ToArray();
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
 		public static GameObject Find(string path) { return Engine.Find(path); }
 
 		public void SendMessage(string method, SendMessageOptions o = SendMessageOptions.RequireReceiver) { Engine.SendMessage(this, method, null, false, o); }
 		public void SendMessage(string method, object value, SendMessageOptions o = SendMessageOptions.RequireReceiver) { Engine.SendMessage(this, method, value, true, o); }
 		public void BroadcastMessage(string method, SendMessageOptions o = SendMessageOptions.RequireReceiver) { foreach (var g in transform.Walk(false).ToList()) Engine.SendMessage(g, method, null, false, SendMessageOptions.DontRequireReceiver); }
 		public void BroadcastMessage(string method, object value, SendMessageOptions o = SendMessageOptions.RequireReceiver) { foreach (var g in transform.Walk(false).ToList()) Engine.SendMessage(g, method, value, true, SendMessageOptions.DontRequireReceiver); }
-		public void SendMessageUpwards(string method, SendMessageOptions o = SendMessageOptions.RequireReceiver) { for (var t = transform; t != null; t = t.parent) Engine.SendMessage(t.gameObject, method, null, false, SendMessageOptions.DontRequireReceiver); }
 		public void SendMessageUpwards(string method, object value, SendMessageOptions o = SendMessageOptions.RequireReceiver) { for (var t = transform; t != null; t = t.parent) Engine.SendMessage(t.gameObject, method, value, true, SendMessageOptions.DontRequireReceiver); }
 	}
 
@@ -155,18 +146,14 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public bool CompareTag(string t) { return gameObject.tag == t; }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
-		public Component GetComponent(string t) { return gameObject.GetComponent(t); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return gameObject.GetComponentsInParent<T>(includeInactive); }
 		public void SendMessage(string m, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(m, o); }
 		public void SendMessage(string m, object v, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(m, v, o); }
 		public void BroadcastMessage(string m, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(m, o); }
 		public void BroadcastMessage(string m, object v, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(m, v, o); }
-		public void SendMessageUpwards(string m, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.SendMessageUpwards(m, o); }
 		public void SendMessageUpwards(string m, object v, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.SendMessageUpwards(m, v, o); }
 	}
 
@@ -191,16 +178,9 @@ namespace UnityEngine
 		[NonSerialized] internal List<Coroutine> coroutines = new List<Coroutine>();
 		[NonSerialized] internal List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
-		public Coroutine StartCoroutine(string method, object value)
-		{
-			var r = (IEnumerator)Engine.Send(this, method, value == null ? new object[0] : new[] { value });
-			return Engine.StartCoroutine(this, r, method);
-		}
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopCoroutine(Coroutine c) { if (c != null) c.stopped = true; }
 		public void StopCoroutine(IEnumerator r) { foreach (var c in coroutines) if (c.routine == r) c.stopped = true; }
-		public void StopCoroutine(string method) { foreach (var c in coroutines) if (c.methodName == method) c.stopped = true; }
 		public void StopAllCoroutines() { foreach (var c in coroutines) c.stopped = true; }
 
 		public void Invoke(string method, float time) { invokes.Add(new Engine.Invocation { method = method, at = Time.time + time, repeat = -1 }); }
@@ -226,7 +206,6 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal IEnumerator routine;
-		internal string methodName;
 		internal object waitingOn;
 		internal bool stopped, done;
 	}
@@ -312,12 +291,10 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return parentField == null ? localScale : Vector3.Scale(parentField.lossyScale, localScale); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 s = lossyScale, l = Quaternion.Inverse(rotation) * (p - position);
@@ -325,24 +302,13 @@ namespace UnityEngine
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
-		public void Translate(Vector3 d) { Translate(d, Space.Self); }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space s) { Translate(new Vector3(x, y, z), s); }
 		public void Translate(Vector3 d, Space s) { position += s == Space.World ? d : TransformDirection(d); }
-		public void Translate(Vector3 d, Transform relativeTo) { position += relativeTo != null ? relativeTo.TransformDirection(d) : d; }
 		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space s) { Rotate(new Vector3(x, y, z), s); }
 		public void Rotate(Vector3 euler, Space s)
 		{
 			var q = Quaternion.Euler(euler);
-			if (s == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space s)
-		{
-			var q = Quaternion.AngleAxis(angle, axis);
 			if (s == Space.Self) localRotation = localRotation * q;
 			else rotation = q * rotation;
 		}
@@ -352,9 +318,7 @@ namespace UnityEngine
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void LookAt(Transform t) { LookAt(t.position); }
 		public void LookAt(Vector3 p) { if (p != position) rotation = Quaternion.LookRotation(p - position); }
-		public void LookAt(Vector3 p, Vector3 up) { LookAt(p); }
 	}
 
 	public partial class RectTransform : Transform
@@ -363,7 +327,6 @@ namespace UnityEngine
 		public Vector2 sizeDelta = new Vector2(100, 100);
 		public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
 		public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
-		public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
 		public Vector2 offsetMin { get { return anchoredPosition - Vector2.Scale(sizeDelta, pivot); } set { var d = value - offsetMin; sizeDelta -= d; anchoredPosition += Vector2.Scale(d, Vector2.one - pivot); } }
 	}
 }

@@ -119,12 +119,9 @@ namespace UnityEngine
 			Console.Out.WriteLine(line);
 		}
 		public static void Log(object message) { Write(LogType.Log, message); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message); }
 		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
 		public static void LogException(Exception e) { Write(LogType.Exception, e); }
 	}
 
@@ -185,9 +182,7 @@ namespace UnityEngine
 			File.WriteAllLines(FilePath, Values.Select(kv => kv.Key + "\t" + kv.Value));
 		}
 		public static void SetInt(string key, int v) { Set(key, v.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetFloat(string key, float v) { Set(key, v.ToString(CultureInfo.InvariantCulture)); }
 		public static int GetInt(string key, int d = 0) { return Values.TryGetValue(key, out var v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out var r) ? r : d; }
-		public static float GetFloat(string key, float d = 0) { return Values.TryGetValue(key, out var v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out var r) ? r : d; }
 	}
 
 	/// <summary>Assets are blank placeholder files under the Resources folder (the setting GAME_RESOURCES,
@@ -228,7 +223,6 @@ namespace UnityEngine
 			if (ext == ".mat") return typeof(Material);
 			return typeof(Object);
 		}
-		public static Object Load(string path) { return Load(path, null); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 		/// <summary>Prefabs the host builds in code, by their path under Resources.</summary>
 		public static readonly Dictionary<string, Object> Prefabs = new Dictionary<string, Object>();
@@ -242,7 +236,6 @@ namespace UnityEngine
 			return file == null ? null : Asset(file, type ?? Default(file));
 		}
 		public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static Object[] LoadAll(string path, Type type)
 		{
 			var dir = Path.Combine(Root, path.Replace('\\', '/'));
@@ -255,26 +248,24 @@ namespace UnityEngine
 	public sealed class HideInInspector : Attribute { }
 	public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
 	public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
-	public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
+	public sealed class SpaceAttribute : Attribute { }
 	public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int a, int b) { } }
 	public sealed class ExecuteInEditMode : Attribute { }
-	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } public AddComponentMenu(string m, int o) { } }
+	public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 	public sealed class ContextMenu : Attribute { public ContextMenu(string m) { } }
 	public sealed class CreateAssetMenuAttribute : Attribute { public string fileName, menuName; public int order; }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type t) { m_Type0 = t; }
-		public RequireComponent(Type t, Type t1) { m_Type0 = t; m_Type1 = t1; }
-		public RequireComponent(Type t, Type t1, Type t2) { m_Type0 = t; m_Type1 = t1; m_Type2 = t2; }
 	}
 }
 
 namespace UnityEngine.Serialization
 {
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public sealed class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string old) { } }
+	/// <summary>Only makes the namespace exist; the game imports it and calls nothing in it.</summary>
+	internal static class SerializationPlaceholder { }
 }
 
 namespace UnityEngine.Analytics

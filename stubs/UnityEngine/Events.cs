@@ -49,7 +49,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<UnityAction> actions;
 		List<UnityAction> Actions { get { return actions ?? (actions = new List<UnityAction>()); } }
 		public void AddListener(UnityAction a) { Actions.Add(a); }
-		public void RemoveListener(UnityAction a) { Actions.Remove(a); }
 		public void RemoveAllListeners() { Actions.Clear(); }
 		public void Invoke()
 		{
@@ -64,8 +63,6 @@ namespace UnityEngine.Events
 		[NonSerialized] List<UnityAction<T0>> actions;
 		List<UnityAction<T0>> Actions { get { return actions ?? (actions = new List<UnityAction<T0>>()); } }
 		public void AddListener(UnityAction<T0> a) { Actions.Add(a); }
-		public void RemoveListener(UnityAction<T0> a) { Actions.Remove(a); }
-		public void RemoveAllListeners() { Actions.Clear(); }
 		public void Invoke(T0 arg0)
 		{
 			RunCalls(arg0);

@@ -17,7 +17,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point, normal;
-		public float distance;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
@@ -214,7 +213,7 @@ namespace UnityEngine
 				if (!miss && n != Vector3.zero && t0 <= best)
 				{
 					best = t0;
-					hit = new RaycastHit { collider = c, distance = t0, point = ray.origin + ray.direction * t0, normal = n };
+					hit = new RaycastHit { collider = c, point = ray.origin + ray.direction * t0, normal = n };
 				}
 			}
 			return hit.collider != null;

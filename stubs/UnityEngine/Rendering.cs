@@ -75,22 +75,17 @@ namespace UnityEngine
 	public partial class RenderTexture : Texture
 	{
 		public static RenderTexture active;
-		public int depth;
 		RenderTexture() { }
-		public RenderTexture(int width, int height, int depth) { Resize(width, height); this.depth = depth; }
-		public bool Create() { return true; }
-		public void Release() { }
+		public RenderTexture(int width, int height, int depth) { Resize(width, height); }
 	}
 
 	public partial class Sprite : Object
 	{
-		public Texture2D texture;
 		public Rect rect;
-		public Vector2 pivot;
 		public float pixelsPerUnit = 100f;
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+			return new Sprite { rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
 		}
 	}
 
@@ -113,13 +108,11 @@ namespace UnityEngine
 
 	public partial class Renderer : Component
 	{
-		public bool enabled = true;
 		public string sortingLayerName = "Default";
-		public int sortingOrder;
 		[SerializeField] Material m_Material;
 		[NonSerialized] bool instanced;
 
-		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; instanced = false; } }
+		public Material sharedMaterial { get { return m_Material; } }
 		/// <summary>The first read makes this renderer its own copy of the shared material, as Unity does.</summary>
 		public Material material
 		{
@@ -144,15 +137,13 @@ namespace UnityEngine
 	public partial class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class MeshRenderer : Renderer { }
 
 	public partial class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[0];
-		public void SetPositions(Vector3[] p) { positions = (Vector3[])p.Clone(); }
+		public void SetPositions(Vector3[] p) { }
 	}
 
 	public partial class TrailRenderer : Renderer
@@ -175,21 +166,9 @@ namespace UnityEngine
 		}
 		[SerializeField] EmissionModule m_Emission = new EmissionModule();
 		public EmissionModule emission { get { return m_Emission; } }
-		public bool isPlaying { get; private set; }
-		public float time;
 
-		public void Play() { Play(true); }
-		public void Play(bool withChildren) { isPlaying = true; if (withChildren) Kids(p => p.Play(false)); }
-		public void Stop() { Stop(true); }
-		public void Stop(bool withChildren) { isPlaying = false; if (withChildren) Kids(p => p.Stop(false)); }
-		/// <summary>Moves to that time and holds there (paused), as Unity's Simulate does.</summary>
-		public void Simulate(float t, bool withChildren, bool restart)
-		{
-			time = restart ? t : time + t;
-			isPlaying = false;
-			if (withChildren) Kids(p => p.Simulate(t, false, restart));
-		}
-		void Kids(Action<ParticleSystem> a) { foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) a(p); }
+		public void Play() { }
+		public void Simulate(float t, bool withChildren, bool restart) { }
 	}
 
 	public partial class Camera : Behaviour

@@ -21,7 +21,7 @@ namespace UnityEngine
 	public partial class CanvasGroup : Behaviour
 	{
 		public float alpha = 1f;
-		public bool interactable = true, blocksRaycasts = true, ignoreParentGroups;
+		public bool interactable = true, blocksRaycasts = true;
 
 		internal static bool Allows(Transform from, Func<CanvasGroup, bool> ok)
 		{
@@ -30,7 +30,6 @@ namespace UnityEngine
 				{
 					if (!g.enabled) continue;
 					if (!ok(g)) return false;
-					if (g.ignoreParentGroups) return true;
 				}
 			return true;
 		}
@@ -70,8 +69,7 @@ namespace UnityEngine.EventSystems
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 	}
 
-	public interface IEventSystemHandler { }
-	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+	public interface IPointerClickHandler { void OnPointerClick(PointerEventData eventData); }
 
 	public partial class EventSystem : UIBehaviour
 	{
@@ -202,7 +200,7 @@ namespace UnityEngine.UI
 		[SerializeField] ToggleGroup m_Group;
 
 		/// <summary>Setting it raises onValueChanged on a change; turning on switches the group's others off; the
-		/// last one on in a group that does not allow switching off stays on.</summary>
+		/// last one on in a group stays on.</summary>
 		public bool isOn
 		{
 			get { return m_IsOn; }
@@ -210,7 +208,7 @@ namespace UnityEngine.UI
 			{
 				if (value == m_IsOn) return;
 				bool inGroup = m_Group != null && m_Group.toggles.Contains(this);
-				if (!value && inGroup && !m_Group.allowSwitchOff && !m_Group.toggles.Any(t => t != this && t.m_IsOn)) return;
+				if (!value && inGroup && !m_Group.toggles.Any(t => t != this && t.m_IsOn)) return;
 				m_IsOn = value;
 				if (value && inGroup) m_Group.NotifyToggleOn(this);
 				onValueChanged.Invoke(value);
@@ -237,7 +235,6 @@ namespace UnityEngine.UI
 
 	public partial class ToggleGroup : UIBehaviour
 	{
-		public bool allowSwitchOff;
 		[NonSerialized] internal List<Toggle> toggles = new List<Toggle>();
 		public void NotifyToggleOn(Toggle toggle) { foreach (var t in toggles.ToList()) if (t != toggle) t.isOn = false; }
 	}
@@ -246,9 +243,7 @@ namespace UnityEngine.UI
 	{
 		public enum LineType { SingleLine, MultiLineSubmit, MultiLineNewline }
 		[Serializable] public class OnChangeEvent : UnityEvent<string> { }
-		[Serializable] public class SubmitEvent : UnityEvent<string> { }
 		public OnChangeEvent onValueChanged = new OnChangeEvent();
-		public SubmitEvent onEndEdit = new SubmitEvent();
 		public Text textComponent;
 		public LineType lineType;
 		[SerializeField] string m_Text = "";
@@ -268,16 +263,13 @@ namespace UnityEngine.UI
 			}
 		}
 		public void ActivateInputField() { focused = true; }
-		/// <summary>Ends the edit: raises onEndEdit with the text.</summary>
-		public void DeactivateInputField() { focused = false; onEndEdit.Invoke(m_Text); }
+		public void DeactivateInputField() { focused = false; }
 		public void MoveTextEnd(bool shift) { }
 		public virtual void OnPointerClick(PointerEventData eventData) { if (IsActive() && IsInteractable()) ActivateInputField(); }
 	}
 
 	public partial class ScrollRect : UIBehaviour
 	{
-		public RectTransform content;
-		public bool horizontal = true, vertical = true;
 		public Vector2 normalizedPosition = new Vector2(0f, 1f);
 		public float verticalNormalizedPosition { get { return normalizedPosition.y; } set { normalizedPosition.y = value; } }
 	}
@@ -292,14 +284,13 @@ namespace UnityEngine.UI
 
 	public abstract class LayoutGroup : UIBehaviour
 	{
-		public float spacing;
-		/// <summary>Vertical stacking: the active children's preferred heights plus spacing.</summary>
+		/// <summary>Vertical stacking: the active children's preferred heights.</summary>
 		public virtual float preferredHeight
 		{
 			get
 			{
 				var kids = transform.Cast<Transform>().Where(c => c.gameObject.activeSelf).ToList();
-				return kids.Sum(c => LayoutUtility.GetPreferredHeight(c as RectTransform)) + spacing * Math.Max(0, kids.Count - 1);
+				return kids.Sum(c => LayoutUtility.GetPreferredHeight(c as RectTransform));
 			}
 		}
 	}
