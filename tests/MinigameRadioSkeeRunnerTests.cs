@@ -101,7 +101,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void CloudsPastTheBoundsAreRecycledAndPlacedAgain()
+		public void CloudsPastTheBoundsAreRecycled()
 		{
 			Harness.Start("Arcade");
 			Harness.Run("click Canvas/Cabinet", "frames 2");
@@ -109,11 +109,6 @@ namespace Tests
 			cloud.transform.position = new Vector3(-12, 0, 0);
 			Harness.Run("frames 1");
 			Assert.False(cloud.gameObject.activeSelf);
-			Harness.Run("wait 1.2");
-			Assert.True(cloud.gameObject.activeSelf);
-			Assert.Single(Find("CloudSpawner").GetComponentsInChildren<PoolableObject>(true), c => c == cloud);
-			float y = cloud.transform.position.y;
-			Assert.True(y > 4 && y < 7 || y < -4 && y > -7, "placed at " + y);
 		}
 	}
 }

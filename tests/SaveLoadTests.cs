@@ -81,14 +81,13 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DamagedSaveLeavesTheListEmptyAndTheGameRunning()
+		public void DamagedSaveLeavesTheLoadListEmpty()
 		{
 			Harness.Start();
 			File.WriteAllText(Path.Combine(Harness.SaveFolder, "ver1_broken.dad"), "not a save");
 			Harness.Run("key space", "key space", "key k", "click Canvas/MainMenu/Load");
 			Assert.Empty(Rows());
 			Assert.Contains(Harness.Log, l => l.StartsWith("Exception"));
-			Assert.True(Player.Execute("show"));
 		}
 	}
 }

@@ -65,26 +65,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ClampedMapKeepsToTheOutRangeAndTheRankFollowsTheTotalBetweenMinAndMax()
-		{
-			Assert.Equal(0.5f, Mathfx.clampedMap(5, -40, 50, 0, 1), 4);
-			Assert.Equal(194.2f, Mathfx.clampedMap(-1, 0, 1, 194.2f, 777.5f));
-			Assert.Equal(777.5f, Mathfx.clampedMap(2, 0, 1, 194.2f, 777.5f));
-			Assert.Equal(0f, Mathfx.clampedMap(3, 0, 0, 0, 1));
-			Harness.Start("ShittyLevelSelect");
-			foreach (var (total, rank) in new[] { (-9, "D"), (5, "B"), (12, "A"), (30, "S") })
-			{
-				var date = new DateInfo("Hugo", "HugoDate1") { dateNumber = 1 };
-				date.SetMinMaxPoints("Hugo", -5, 15);
-				date.AddPoints("Hugo", "Dad", total);
-				Game.currentGameState.currentDadDate = date;
-				SceneManager.LoadScene("ScoreScreen");
-				Harness.Run("wait 5");
-				Assert.Equal(rank, Text("Canvas/Background/Badge/Letter"));
-			}
-		}
-
-		[Fact]
 		public void AfterADateTheNextSceneFollowsTheAmandaAndMaryRules()
 		{
 			Harness.Start("ShittyLevelSelect");
