@@ -20,7 +20,11 @@ namespace Tests
 			Debug.Logged += (type, line) => Log.Add(line);
 			// The game reads some data files by paths relative to the project folder, as the player does.
 			Directory.SetCurrentDirectory(ProjectFolder());
+			AppDomain.CurrentDomain.ProcessExit += (s, e) => RemoveDataFolder();
 		}
+
+		/// <summary>Removes the last test's folder: its Data, Saves and PlayerPrefs.</summary>
+		static void RemoveDataFolder() { if (DataPath != null && Directory.Exists(Path.GetDirectoryName(DataPath))) Directory.Delete(Path.GetDirectoryName(DataPath), true); }
 
 		static string ProjectFolder([CallerFilePath] string file = "")
 		{
@@ -33,6 +37,7 @@ namespace Tests
 
 		public static void Start(string scene = "MainMenu")
 		{
+			RemoveDataFolder();
 			DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"), "Data");
 			Directory.CreateDirectory(DataPath);
 			Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
