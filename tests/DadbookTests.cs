@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Fungus;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -73,6 +74,13 @@ namespace Tests
 			bool done = false;
 			chat.SendChat("You", "SLIDE_OUT", () => done = true);
 			Assert.True(done);
+
+			Harness.Run("click SayDialog", "frames 1");
+			var flowchart = Object.FindObjectOfType<Flowchart>();
+			flowchart.SetStringVariable("Dad", "Mat");
+			flowchart.ExecuteBlock("START");
+			Harness.Run("click SayDialog", "wait 10");
+			Assert.Equal("Hey Mat, still on for the cookout?", chat.Content.GetChild(2).GetComponentInChildren<Text>().text);
 		}
 	}
 }

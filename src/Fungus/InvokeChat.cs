@@ -35,19 +35,21 @@ namespace Fungus
         }
 
         /// <summary>
-        /// With no window assigned, Continue is never called and the flowchart stops at this
-        /// command.
+        /// With no window assigned, the command does nothing and the flowchart goes on.
         /// </summary>
         public override void OnEnter()
         {
             if (chatWindow != null)
             {
-                // Overwrites the stored text, so variables are fixed after the first run of the
-                // command.
-                chatText = GetFlowchart().SubstituteVariables(chatText);
+                // The stored text keeps its placeholders, so each run shows the current values.
+                string text = GetFlowchart().SubstituteVariables(chatText);
                 // Continue is passed on so the window resumes the flowchart once the chat is
                 // shown.
-                chatWindow.SendChat(dadName, chatText,Continue);
+                chatWindow.SendChat(dadName, text,Continue);
+            }
+            else
+            {
+                Continue();
             }
 
             
