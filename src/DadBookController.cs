@@ -15,9 +15,10 @@ public class DadBookController : MonoBehaviour
     public Transform newsPageContent;
 
     /// <summary>
-    /// Path relative to the project folder, read directly from disk rather than through Resources.
+    /// Path relative to StreamingAssets, which a build copies as it is, read directly from disk
+    /// rather than through Resources.
     /// </summary>
-    private string xmlPath = "Assets/DDaDDs/DadBook/Scripts/test.xml";
+    private string xmlPath = "DadBook/test.xml";
 
     // Use this for initialization
     void Start()
@@ -90,7 +91,7 @@ public class DadBookController : MonoBehaviour
     public void FillPosts2()
     {
         XmlReaderSettings settings = new XmlReaderSettings();
-        XmlReader reader = XmlReader.Create(xmlPath, settings);
+        using XmlReader reader = XmlReader.Create(Application.streamingAssetsPath + "/" + xmlPath, settings);
 
         while (reader.Read())
         {
@@ -111,8 +112,6 @@ public class DadBookController : MonoBehaviour
                         // After the extra Read the reader sits on the post's first child; only if
                         // that is a text node does this hold the body.
                         string text = reader.Value;
-                        // A missing image attribute gives null, which differs from the empty
-                        // string SetUpPost tests for.
                         AddPost(name, location, text, picture);
                     }
 
@@ -138,7 +137,7 @@ public class DadBookController : MonoBehaviour
     /// </summary>
     public void FillPosts()
     {
-        XmlReader reader = XmlReader.Create(xmlPath);
+        using XmlReader reader = XmlReader.Create(Application.streamingAssetsPath + "/" + xmlPath);
         
         while (reader.Read())
         {
@@ -164,7 +163,7 @@ public class DadBookController : MonoBehaviour
     /// </summary>
     public void ReadXML()
     {
-        XmlReader reader = XmlReader.Create("Assets/FungusExamples/Compiler/testMe.xml");
+        using XmlReader reader = XmlReader.Create("Assets/FungusExamples/Compiler/testMe.xml");
 
         while (reader.Read())
         {

@@ -41,9 +41,9 @@ public class DadBookPost : MonoBehaviour
         postLocation.text = location;
         postText.text = body;
 
-        // Empty picture hides the image object; any other value loads a sprite from Resources
-        // under Image/DadBook/Memes.
-        if (picture != string.Empty)
+        // An empty or missing (null) picture hides the image object; any other value loads a
+        // sprite from Resources under Image/DadBook/Memes.
+        if (!string.IsNullOrEmpty(picture))
         {
             string path = Utils.CombinePath("Image", "DadBook", "Memes", picture);
             Sprite memeImage = Resources.Load<Sprite>(path);

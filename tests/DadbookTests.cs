@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using Fungus;
 using Host;
@@ -25,7 +26,7 @@ namespace Tests
 				Assert.Equal((string)file[i].Attribute("by"), posts[i].postName.text);
 				Assert.Equal((string)file[i].Attribute("location"), posts[i].postLocation.text);
 				Assert.Equal(file[i].Value, posts[i].postText.text);
-				string image = (string)file[i].Attribute("image");
+				string image = (string)file[i].Attribute("image") ?? "";
 				Assert.Equal(image != "", posts[i].postImage.gameObject.activeSelf);
 				if (image != "") Assert.Equal(image, posts[i].postImage.sprite.name);
 			}
@@ -81,6 +82,20 @@ namespace Tests
 			flowchart.ExecuteBlock("START");
 			Harness.Run("click SayDialog", "wait 10");
 			Assert.Equal("Hey Mat, still on for the cookout?", chat.Content.GetChild(2).GetComponentInChildren<Text>().text);
+		}
+
+		[Fact]
+		public void FeedLoadsWhenThePlayerRunsOutsideTheProjectFolderAndHidesAMissingPicture()
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Harness).TypeHandle);
+			string project = Directory.GetCurrentDirectory();
+			Directory.SetCurrentDirectory(Path.GetTempPath());
+			try { Harness.Start("Dadbook"); }
+			finally { Directory.SetCurrentDirectory(project); }
+			var posts = GameObject.Find("Canvas/NewsPage/Content").GetComponentsInChildren<DadBookPost>(true);
+			Assert.Equal(9, posts.Length);
+			Assert.Equal("Gone fishing.", posts[2].postText.text);
+			Assert.False(posts[2].postImage.gameObject.activeSelf);
 		}
 	}
 }

@@ -137,6 +137,8 @@ namespace UnityEngine
 				return Directory.CreateDirectory(Path.GetFullPath(string.IsNullOrEmpty(p) ? Path.Combine(Directory.GetCurrentDirectory(), "Data") : p)).FullName;
 			}
 		}
+		/// <summary>The project's Assets/StreamingAssets folder (beside the Resources folder), which a build copies as it is.</summary>
+		public static string streamingAssetsPath { get { return Path.Combine(Path.GetDirectoryName(Resources.Root), "Assets", "StreamingAssets"); } }
 		/// <summary>Set once the game asks to quit; the host ends its loop on it.</summary>
 		public static bool quitRequested;
 		public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
