@@ -103,6 +103,7 @@ public class DadbookChat : MonoBehaviour
             elapsedTime += Time.deltaTime;
             yield return null;
         }
+        transform.localPosition = newPosition;
     }
 
     /// <summary>

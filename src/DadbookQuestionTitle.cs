@@ -18,12 +18,12 @@ public class DadbookQuestionTitle : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		// The subscription is made on enable but removed only on destroy or when titleText is
-		// missing. Another enable without a destroy in between adds another subscription.
+		// The subscription is made on enable and removed on disable (which destroy also runs) or
+		// when titleText is missing.
 		SubscribeToEvents ();
 	}
 
-	void OnDestroy () {
+	void OnDisable () {
 		UnsubscribeFromEvents ();
 	}
 
