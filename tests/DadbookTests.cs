@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
-using Fungus;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -76,11 +75,7 @@ namespace Tests
 			chat.SendChat("You", "SLIDE_OUT", () => done = true);
 			Assert.True(done);
 
-			Harness.Run("click SayDialog", "frames 1");
-			var flowchart = Object.FindObjectOfType<Flowchart>();
-			flowchart.SetStringVariable("Dad", "Mat");
-			flowchart.ExecuteBlock("START");
-			Harness.Run("click SayDialog", "wait 10");
+			Harness.Run("click SayDialog", "click MenuDialog/Option0", "click MenuDialog/Option0", "click SayDialog", "wait 10");
 			Assert.Equal("Hey Mat, still on for the cookout?", chat.Content.GetChild(2).GetComponentInChildren<Text>().text);
 		}
 

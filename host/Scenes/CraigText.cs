@@ -37,6 +37,11 @@ namespace Host.Scenes
 				c.chatWindow = chat;
 			}
 			Kit.Say(start, craig, "See you at the creek.");
+			// Texting Mat too runs the chat again with the Dad variable changed.
+			var mat = Kit.NewBlock(flowchart, "Mat");
+			var again = start.Add<Menu>(); again.text = "Text Mat too."; again.targetBlock = mat;
+			var set = mat.Add<SetVariable>(); set.variable = flowchart.GetVariable("Dad"); set.value = "Mat";
+			var send = mat.Add<Menu>(); send.text = "Send it."; send.targetBlock = start;
 			Kit.Obj("SceneController").AddComponent<SceneController>().flowchart = flowchart;
 			Kit.OpenAtStart();
 		}
