@@ -62,9 +62,11 @@ public class DadVoice : MonoBehaviour
             character = "Hugo";
         }
 
-        var path = Path.Combine("Audio", "Voices");
-        path = Path.Combine(path, character);
-        path = Path.Combine(path, folder);
+        // Resources paths take '/' on every platform, so the parts are not joined with the
+        // platform's separator.
+        var path = "Audio/Voices";
+        path = path + "/" + character;
+        path = path + "/" + folder;
 
         // The clips load from Resources under Audio/Voices/<character>/<folder>. A missing folder
         // yields an empty array, which the listener skips.

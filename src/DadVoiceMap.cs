@@ -122,7 +122,7 @@ public class DadVoiceMap {
 		DamienDictionary.Add("scared", "scared");
 		DamienDictionary.Add("shy", "shy AND shy2");
 		DamienDictionary.Add("shy2", "shy AND shy2");
-		DamienDictionary.Add("smile", "smile AND Smilequisitive");
+		DamienDictionary.Add("smile", "smile AND smilequisitive");
 		DamienDictionary.Add("smilequisitive", "smile AND smilequisitive");
 		DamienDictionary.Add("smolder", "smolder");
 		DamienDictionary.Add("surprised", "surprised");
