@@ -127,8 +127,9 @@ public class DadsonaPortrait : MonoBehaviour
 
     void SayDialogCapture(Character _character, string _text)
     {
-        // Matches the speaking character by GameObject name.
-        if (_character.name == "You")
+        // Matches the speaking character by GameObject name. A line with no character (narration)
+        // hides the portrait.
+        if (_character != null && _character.name == "You")
         {
             ShowDadsona();
         } else

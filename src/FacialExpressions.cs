@@ -56,7 +56,7 @@ public class FacialExpressions : MonoBehaviour
 
 	// Custom
 	private Character character;
-	private Dictionary<string, Sprite> expressionDictionary;
+	private Dictionary<string, Sprite> expressionDictionary = new Dictionary<string, Sprite>();
 	public string[] RestrictedBlinks;
 	public string[] RestrictedMouths;
 
@@ -97,6 +97,11 @@ public class FacialExpressions : MonoBehaviour
 		SubscribeToEvents();
 	}
 
+	void OnDisable()
+	{
+		UnsubscribeFromEvents();
+	}
+
 	void OnDestroy()
 	{
 		UnsubscribeFromEvents();
@@ -108,7 +113,7 @@ public class FacialExpressions : MonoBehaviour
 
 	private void LoadResources(string _characterName)
 	{
-		// A character named "You" gets no dictionary, so it stays null.
+		// A character named "You" gets no sprites, so its dictionary stays empty.
 		if (_characterName != string.Empty && _characterName != "You")
 		{
 			expressionDictionary = new Dictionary<string, Sprite>();
@@ -355,7 +360,7 @@ public class FacialExpressions : MonoBehaviour
 
 	private void SayDialogListener(Character _character, string _text)
 	{
-		if (_character.name == character.name)
+		if (_character != null && _character.name == character.name)
 		{
 			string[] words = _text.Split(' ');
 			int wordCount = words.Length;
@@ -366,6 +371,12 @@ public class FacialExpressions : MonoBehaviour
 			Debug.Log("MOUTH MOVES: " + mouthMoves);
 
 			Debug.Log("current expression : " + currentExpression);
+
+			// A new line replaces the chain still running from the last one.
+			if (mouthCoroutine != null)
+			{
+				StopCoroutine(mouthCoroutine);
+			}
 
 			if (RestrictedMouths != null && RestrictedMouths.Length > 0)
 			{
@@ -383,6 +394,10 @@ public class FacialExpressions : MonoBehaviour
 					mouthCoroutine = StartCoroutine(MouthAnimation(mouthMoves));
 				}
 
+			}
+			else
+			{
+				mouthCoroutine = StartCoroutine(MouthAnimation(mouthMoves));
 			}
 		}
 		else {
