@@ -33,12 +33,12 @@ namespace Fungus
 		public override void OnEnter()
 		{
 			// The minimum is negated before it is passed on, so a minPoints of 20 reaches the
-			// controller as -20.
-			minPoints *= -1;
+			// controller as -20. The field keeps its value, so every run passes the same bounds.
+			int min = minPoints * -1;
 
 			// The bounds go straight to the MainGameController instance, which must exist when the
 			// command runs.
-			MainGameController.Instance.DadPointsMinMaxListener(name, minPoints, maxPoints);
+			MainGameController.Instance.DadPointsMinMaxListener(name, min, maxPoints);
 			Continue();
 		}
 
