@@ -14,6 +14,8 @@ public class PortraitCutOut : MonoBehaviour
     public Stage stage;
 
     private RectTransform _originalTransform;
+    // The tint copies made for the current cut-out, destroyed with it.
+    private Material backTint, frontTint;
 
     public Vector2 PortraitOffset;
 
@@ -126,7 +128,7 @@ public class PortraitCutOut : MonoBehaviour
                         {
                             // The material is copied before tinting, so the tint does not change
                             // the shared material other Images use.
-                            imgBack.material = Instantiate(imgBack.material);
+                            imgBack.material = backTint = Instantiate(imgBack.material);
                             imgBack.material.SetColor("_Color1", BackgroundTint1);
                             imgBack.material.SetColor("_Color2", BackgroundTint2);
                         }
@@ -141,7 +143,7 @@ public class PortraitCutOut : MonoBehaviour
                         Image imgFront = tFront.GetComponent<Image>();
                         if (imgFront != null)
                         {
-                            imgFront.material = Instantiate(imgFront.material);
+                            imgFront.material = frontTint = Instantiate(imgFront.material);
                             imgFront.material.SetColor("_Color1", ForegroundTint1);
                             imgFront.material.SetColor("_Color2", ForegroundTint2);
                         }
@@ -159,14 +161,19 @@ public class PortraitCutOut : MonoBehaviour
     {
         if (cutOut != null)
         {
-            //Reset portrait
-            CurChar.State.portraitImage.rectTransform.SetParent(CurStage.PortraitCanvas.transform, false);
-            // The portrait goes back to this fixed local position on the canvas, not to where it
-            // stood before the cut-out.
-            CurChar.State.portraitImage.rectTransform.localPosition = new Vector3(1560f, -1200f, 0f);
-            CurChar.State.portraitImage.rectTransform.localScale = Vector3.one;
+            //Reset portrait, if the character has one
+            if (CurChar.State.portraitImage != null)
+            {
+                CurChar.State.portraitImage.rectTransform.SetParent(CurStage.PortraitCanvas.transform, false);
+                // The portrait goes back to this fixed local position on the canvas, not to where it
+                // stood before the cut-out.
+                CurChar.State.portraitImage.rectTransform.localPosition = new Vector3(1560f, -1200f, 0f);
+                CurChar.State.portraitImage.rectTransform.localScale = Vector3.one;
+            }
 
-            //Destroy cutout image
+            //Destroy cutout image and its tint copies
+            if (backTint != null) Destroy(backTint);
+            if (frontTint != null) Destroy(frontTint);
             GameObject.Destroy(cutOut);
             cutOut = null;
         }
