@@ -33,6 +33,9 @@ public class DadStatListener : MonoBehaviour {
 
     private Dictionary<string, string> DadDatingProfile;
     private bool IsNormieDamien;
+    // The latest burst started on each particle object; only that one hides the object when it ends.
+    private Dictionary<ParticleSystem, int> lastBurst = new Dictionary<ParticleSystem, int>();
+    private int bursts;
     // Use this for initialization
     void Start () {
         if (canvas == null)
@@ -258,6 +261,7 @@ public class DadStatListener : MonoBehaviour {
         // Toggling off and on puts the object through a fresh enable even if it is still showing.
         _particles.gameObject.SetActive(false);
         _particles.gameObject.SetActive(true);
+        int burst = lastBurst[_particles] = ++bursts;
         var emission = _particles.emission;
         {
 
@@ -276,7 +280,8 @@ public class DadStatListener : MonoBehaviour {
         }
         yield return new WaitForEndOfFrame();
 
-        _particles.gameObject.SetActive(false);
+        if (lastBurst[_particles] == burst)
+            _particles.gameObject.SetActive(false);
     }
 
     bool OnStage()

@@ -55,7 +55,7 @@ public class FastForwardButton : MonoBehaviour
 
     void Update()
     {
-        if (fastForwarding && menuDialogActive())
+        if (interactable && menuDialogActive())
         {
             // This must run before interactable is cleared, since FastForward returns early when
             // not interactable and fast-forward would stay on.

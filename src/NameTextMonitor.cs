@@ -100,9 +100,8 @@ public class NameTextMonitor : MonoBehaviour
                 dialogBG.material = defaultDialogBG;
             }
 
-            // Stores the GameObject's name, not the text, so the check above compares the text
-            // with the object name.
-            this.storedName = this.nameText.name;
+            // Stores the text, so the check above runs again only when the name changes.
+            this.storedName = this.nameText.text;
         }
     }
 }

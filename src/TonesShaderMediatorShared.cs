@@ -55,7 +55,7 @@ public class TonesShaderMediatorShared : MonoBehaviour {
 			if (uv.x != UV.x || uv.y != UV.y) {
 				uv.x = UV.x;
 				uv.y = UV.y;
-				mat.SetVector ("_UV", UV);
+				mat.SetVector ("_UV", uv);
 			}
 		}
 	}
@@ -75,7 +75,7 @@ public class TonesShaderMediatorShared : MonoBehaviour {
 		if (uv.x != UV.x || uv.y != UV.y) {
 			uv.x = UV.x;
 			uv.y = UV.y;
-			mat.SetVector ("_UV", UV);
+			mat.SetVector ("_UV", uv);
 		}
 	}
 }
