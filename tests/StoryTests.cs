@@ -49,6 +49,29 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheDadsMouthMovesAsHeSpeaksAndANarrationLineLetsTheDateGoOn()
+		{
+			Harness.Start("CraigDate1");
+			Harness.Run("wait 1.05");
+			Assert.Equal("mouth1", GameObject.Find("Craig_mouth").GetComponent<Image>().sprite.name);
+			Harness.Run("wait 1", "click Canvas/SayDialog", "click Canvas/SayDialog", "click Canvas/MenuDialog/Option0", "click Canvas/SayDialog", "frames 1");
+			Assert.Equal("ScoreScreen", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		}
+
+		[Fact]
+		public void ARevisitedBlockKeepsTheDadsBoundsAndDamiensSmilePlaysHisVoice()
+		{
+			Harness.Start("DamienDate1");
+			Harness.Run("wait 2", "click Canvas/SayDialog");
+			Assert.Contains(GameObject.Find("Damien").GetComponent<AudioSource>().oneShots, c => c.name == "damien_smile_1");
+			Harness.Run("click Canvas/SayDialog");
+			GameObject.Find("Flowchart").GetComponent<Flowchart>().ExecuteBlock("START");
+			Harness.Run("wait 2");
+			var p = Date.DateScores["Damien"];
+			Assert.Equal((-5, 20), (p.totalMin, p.totalMax));
+		}
+
+		[Fact]
 		public void NewDateStartsAtStartWithTheDadsEntry()
 		{
 			Harness.Start();

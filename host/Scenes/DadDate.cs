@@ -44,7 +44,8 @@ namespace Host.Scenes
 			var man = Kit.Obj(dad, null, typeof(AudioSource)).AddComponent<Character>();
 			man.NameText = dad;
 			man.Portraits = Resources.LoadAll<Sprite>("Image/FacialExpressions/" + dad).ToList();
-			man.gameObject.AddComponent<FacialExpressions>().stage = stage;
+			var faces = man.gameObject.AddComponent<FacialExpressions>();
+			faces.stage = stage; faces.mouth1 = new Sprite { name = "mouth1" }; faces.mouth2 = new Sprite { name = "mouth2" }; faces.blank = new Sprite { name = "blank" };
 			man.gameObject.AddComponent<DadVoice>();
 			var stats = man.gameObject.AddComponent<DadStatListener>();
 			stats.DadPoints = DadStat.Support; stats.DaddyPoints = DadStat.Thirsty; stats.MomPoints = DadStat.Sarcasm; stats.MommyPoints = DadStat.DadJoke;
@@ -165,6 +166,7 @@ namespace Host.Scenes
 			var cutMove = nice.Add<SetCutOutAnim>(); cutMove.characterName = dad; cutMove.Move = true; cutMove.PositionTo = new Vector3(100, 50, 0);
 			nice.Add<AddNad>().name = dad;
 			Kit.Say(nice, man, "Why thank you!");
+			var narration = nice.Add<Say>(); narration.storyText = "He beams."; narration.waitForClick = false;
 			nice.Add<SetCutOut>().characterName = dad;
 			var baddy = rude.Add<AddBaddy>(); baddy.name = dad; baddy.points = 3;
 			rude.Add<CheckStanding>();
