@@ -178,8 +178,8 @@ public class GargMover : MonoBehaviour
 
         StartCoroutine(gargManager.GetComponent<GargManager>().PieceFit());
 
-        // Disabling GargPiece stops its Update from reading input for this piece.
-        gameObject.GetComponent<GargPiece>().enabled = false;
+        // Disabling GargMover stops its Update from reading input for this piece.
+        gameObject.GetComponent<GargMover>().enabled = false;
 
         yield return StartCoroutine(Locked());
     }
@@ -266,7 +266,7 @@ public class GargMover : MonoBehaviour
         rotY = Child.transform.eulerAngles.y;
 
         //trying to match, so assuming flip is correct?
-        if (Mathf.Abs(0 - rotY) <= 45)
+        if (Mathf.Abs(Mathf.DeltaAngle(0, rotY)) <= 45)
         {
             transform.Rotate(new Vector3(0, 0 - rotY, 0));
         }
@@ -297,7 +297,7 @@ public class GargMover : MonoBehaviour
         rotY = Child.transform.eulerAngles.y;
 
         //trying to match, so assuming flip is correct?
-        if (Mathf.Abs(0 - rotY) <= 45)
+        if (Mathf.Abs(Mathf.DeltaAngle(0, rotY)) <= 45)
         {
             transform.Rotate(new Vector3(0, 0 - rotY, 0));
         }

@@ -250,6 +250,8 @@ public class GargPiece : MonoBehaviour {
 			// which turns the piece upside down.
 			iTween.RotateBy (Child, new Vector3 (0, 0, .5f), 0.2f);
 			flipped = !flipped;
+			// The guard holds until the half turn ends, so a second flip cannot overlap it.
+			yield return new WaitForSeconds(0.2f);
 			isTrying = false;
 		}
 		yield break;
@@ -270,9 +272,9 @@ public class GargPiece : MonoBehaviour {
 	{
 		GargManager.mouseMove = false;
 		rotY = Child.transform.eulerAngles.y;
-		// Snaps to the nearest multiple of 90 before adding the quarter turn. A yaw above 315
-		// matches no branch, so no snap happens.
-		if (Mathf.Abs(0f - rotY) <= 45) {
+		// Snaps to the nearest multiple of 90 before adding the quarter turn; a yaw above 315
+		// snaps to 0.
+		if (Mathf.Abs(Mathf.DeltaAngle(0f, rotY)) <= 45) {
 			transform.Rotate(new Vector3(0, 0f - rotY, 0));
 		}
 		else if (Mathf.Abs(90f - rotY) <= 45) {
@@ -296,7 +298,7 @@ public class GargPiece : MonoBehaviour {
 	{
 		GargManager.mouseMove = false;
 		rotY = Child.transform.eulerAngles.y;
-		if (Mathf.Abs(0f - rotY) <= 45) {
+		if (Mathf.Abs(Mathf.DeltaAngle(0f, rotY)) <= 45) {
 			transform.Rotate(new Vector3(0, 0f - rotY, 0));
 		}
 		else if (Mathf.Abs(90f - rotY) <= 45) {

@@ -147,6 +147,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void GargoyleTurnsAPieceOverOnceForASecondFlipDuringTheFirst()
+		{
+			Gargoyle();
+			var piece = GameObject.Find("Head").GetComponent<GargPiece>();
+			float up = piece.Child.transform.up.y;
+			bool flipped = piece.flipped;
+			var at = Camera.main.WorldToScreenPoint(piece.transform.position);
+			Harness.Run($"mouse {(int)at.x} {(int)at.y}", "button Fire1", "wait 0.5", "key up", "key up", "wait 0.5");
+			Assert.Equal(-up, piece.Child.transform.up.y, 3);
+			Assert.NotEqual(flipped, piece.flipped);
+		}
+
+		[Fact]
 		public void GargoyleRefusesATurnedOrOutOfOrderPieceAndFailsWhenTimeRunsOut()
 		{
 			Gargoyle();
