@@ -43,9 +43,8 @@ public class KeyController : MonoBehaviour {
     void Start () {
         keyChildObj = gameObject.transform.GetChild(0).gameObject;
 
-        // localRotation.x is a quaternion component, not an angle in degrees, yet it is used as an
-        // Euler angle below, so the press tilt is about 6 degrees from near zero.
-        startingRotationX = keyChildObj.transform.localRotation.x;
+        // The press tilts the key 6 degrees about x from its starting angle.
+        startingRotationX = keyChildObj.transform.localEulerAngles.x;
         pressedRotationX = startingRotationX + 6f;
 
     }
@@ -71,7 +70,7 @@ public class KeyController : MonoBehaviour {
     {
         // Matches by name, so only objects called "hand left" or "hand right" press keys.
         if (other.gameObject.name == "hand left" || other.gameObject.name == "hand right") {
-            keyChildObj.transform.localEulerAngles = new Vector3(pressedRotationX, keyChildObj.transform.localRotation.y, keyChildObj.transform.localRotation.z);
+            keyChildObj.transform.localEulerAngles = new Vector3(pressedRotationX, keyChildObj.transform.localEulerAngles.y, keyChildObj.transform.localEulerAngles.z);
 
 
             // Moves the shared star effect one unit toward the camera in front of this key before
@@ -111,7 +110,7 @@ public class KeyController : MonoBehaviour {
     {
         if (other.gameObject.name == "hand left" || other.gameObject.name == "hand right")
         {
-            keyChildObj.transform.localEulerAngles = new Vector3(startingRotationX, keyChildObj.transform.localRotation.y, keyChildObj.transform.localRotation.z);
+            keyChildObj.transform.localEulerAngles = new Vector3(startingRotationX, keyChildObj.transform.localEulerAngles.y, keyChildObj.transform.localEulerAngles.z);
         }
     }
 

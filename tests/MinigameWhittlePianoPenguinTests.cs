@@ -93,13 +93,16 @@ namespace Tests
 			Harness.Start("Piano");
 			var notes = GameObject.Find("Notes").GetComponent<AudioSource>().oneShots;
 			Transform left = GameObject.Find("hand left").transform, right = GameObject.Find("hand right").transform;
+			var key = GameObject.Find("a/key").transform;
 			Harness.Run("hold a", "frames 10");
 			Assert.Equal(-4f, left.position.x);
 			Assert.Equal(0f, left.position.y, 1);
-			Assert.Equal(6f, GameObject.Find("a/key").transform.localEulerAngles.x, 3);
+			Assert.Equal(6f, key.localEulerAngles.x, 3);
+			Assert.Equal(180f, key.localEulerAngles.y, 3);
 			Harness.Run("hold w", "frames 10", "release w", "release a", "frames 2");
 			Assert.Equal(0.66f, left.position.z, 3);
-			Assert.Equal(0f, GameObject.Find("a/key").transform.localEulerAngles.x, 3);
+			Assert.Equal(0f, key.localEulerAngles.x, 3);
+			Assert.Equal(180f, key.localEulerAngles.y, 3);
 			Harness.Run("hold a", "frames 10", "hold h");
 			Assert.True(right.position.y > 0.3f);
 			Harness.Run("frames 10", "release a", "release h", "frames 2", "mouse 1284 540", "frames 60", "hold Mouse0", "frames 10");

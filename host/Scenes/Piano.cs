@@ -43,7 +43,7 @@ namespace Host.Scenes
 				var box = key.GetComponent<BoxCollider>();
 				box.isTrigger = true;
 				box.size = new Vector3(0.8f, 0.5f, black ? 0.5f : 0.6f);
-				Kit.Obj("key", key.transform);
+				Kit.Obj("key", key.transform).transform.localEulerAngles = new Vector3(0, 180, 0); // the key mesh, turned as imported
 				key.handsController = hands; key.leftHand = hands.leftHand; key.rightHand = hands.rightHand;
 				key.noteToPlay = notes;
 				key.clipToPlay = new AudioClip { name = "note " + key.name };
