@@ -104,6 +104,8 @@ public class WhittleWoodController : MonoBehaviour {
         if (Input.GetButtonUp("Fire1"))
         {
             turning = false;
+            // The next turn shows the cursor for the full delay again before hiding it.
+            cursorHideTimer = cursorHideTimerStart;
         }
 
         if (Input.GetKeyDown("space"))

@@ -56,6 +56,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TurningTheWoodHidesTheCursorAfterAMomentEachTime()
+		{
+			Harness.Start("Whittling");
+			Harness.Run("wait 4", "mouse 960 540", "hold Mouse0", "frames 3");
+			Assert.True(Cursor.visible);
+			Harness.Run("wait 1");
+			Assert.False(Cursor.visible);
+			Harness.Run("release Mouse0", "frames 3", "hold Mouse0", "frames 3");
+			Assert.True(Object.FindObjectOfType<WhittleWoodController>().turning);
+			Assert.True(Cursor.visible);
+			Harness.Run("wait 1");
+			Assert.False(Cursor.visible);
+		}
+
+		[Fact]
 		public void TheEighthFigureEndsTheGame()
 		{
 			OpenAndHoldKnife();

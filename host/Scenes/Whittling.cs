@@ -22,7 +22,8 @@ namespace Host.Scenes
 			sfx.youDidItSound = Kit.Sound("You Did It", sfx.transform);
 
 			var game = Kit.Obj("Game Controller").AddComponent<RDWGameController>();
-			var wood = Kit.Obj("Wood").AddComponent<WhittleWoodController>();
+			var wood = Kit.Obj("Wood", null, typeof(BoxCollider)).AddComponent<WhittleWoodController>();
+			wood.GetComponent<BoxCollider>().size = new Vector3(1.5f, 5, 1); // pointer grip to turn the wood
 			var spinner = Kit.Obj("Spinner", wood.transform);
 			spinner.SetActive(false);
 			var knife = Kit.Obj("Knife", null, typeof(BoxCollider)).AddComponent<KnifeController>();
