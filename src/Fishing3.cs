@@ -572,12 +572,11 @@ public class Fishing3 : MonoBehaviour
             pickerPos = BoxFabs[lastPickX][lastPickY].transform.position + new Vector3(0, 0, -2);
             HighLightFab.transform.position = BoxFabs[lastPickX][lastPickY].transform.position + new Vector3(0, 0, -11);
             HighLightFab.SetActive(true);
-            // These conditions always hold for any picked box, so all four arrows are always
-            // shown.
-            HighLightFabL.gameObject.SetActive(lastPickX < Width);
-            HighLightFabR.gameObject.SetActive(lastPickX >= 0);
-            HighLightFabU.gameObject.SetActive(lastPickY < Height);
-            HighLightFabD.gameObject.SetActive(lastPickY >= 0);
+            // Only the arrows that point at a box on the board are shown.
+            HighLightFabL.gameObject.SetActive(lastPickX > 0);
+            HighLightFabR.gameObject.SetActive(lastPickX < Width - 1);
+            HighLightFabU.gameObject.SetActive(lastPickY < Height - 1);
+            HighLightFabD.gameObject.SetActive(lastPickY > 0);
             float arrowMove = Mathf.Sin(Time.time * Mathf.PI * 2.0f);
             HighLightFabR.transform.localPosition = new Vector3(arrowMove * 0.1f + 1.0f, 0.0f, 0.0f);
             HighLightFabL.transform.localPosition = new Vector3(-(arrowMove * 0.1f + 1.0f), 0.0f, 0.0f);

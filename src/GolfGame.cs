@@ -487,7 +487,7 @@ public class GolfGame : MonoBehaviour
 		if(_puttActivated == true)
 		{
 			_puttTime += Time.deltaTime;
-			var ctime = Time.deltaTime * Mathf.Max(_puttTime / (CameraFollowDampenInTime+0.00001f), 1.0f);
+			var ctime = Time.deltaTime * Mathf.Min(_puttTime / (CameraFollowDampenInTime+0.00001f), 1.0f);
 
 			// t falls from 1 to 0 over the remaining roll time. The speed cap is t²·50 +
 			// PuttMinSlowSpeed, so the ball is forced to slow down.

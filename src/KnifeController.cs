@@ -97,8 +97,9 @@ public class KnifeController : MonoBehaviour {
             }
             moveKnife();
         }
-        else if (holding == false && whittleWoodController.mouseOver == false && whittleWoodController.turning == false && overKnife == false)
+        else if (holding == false && whittleWoodController.mouseOver == false && whittleWoodController.turning == false && overKnife == false && hiddenMouseTimer >= 3.0f)
         {
+            // Skipped while arrow keys keep the cursor hidden (see keyBoardControls).
             Cursor.visible = true;
             Cursor.SetCursor(null, Vector2.zero, cursorMode);
         }

@@ -29,7 +29,7 @@ public class Parallaxer : MonoBehaviour {
             outputx = TargetCamera.transform.position.x - cursor.x;
             // With depth 1 and the cursor 2 units right of the camera, the object aims for 2 units
             // left of it; a larger depth moves it further.
-            outputx = -(outputx*depth);
+            outputx = outputx*depth;
 
             cursor.x = TargetCamera.transform.position.x + outputx;
 

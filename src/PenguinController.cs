@@ -238,6 +238,9 @@ public class PenguinController : MonoBehaviour {
             lerpStarted = false;
             doLerp = false;
             escaping = false;
+            // A hand inside stops the cooldown a hand that left had started.
+            cooldown = false;
+            cooldownTime = cooldownTimeStart;
             other.gameObject.GetComponent<HandProjectile>().hitMe();
 
             if (slapsPlayed == false)
@@ -276,6 +279,8 @@ public class PenguinController : MonoBehaviour {
             lerpStarted = false;
             doLerp = false;
             escaping = false;
+            cooldown = false;
+            cooldownTime = cooldownTimeStart;
 
             if (slapsPlayed == false)
             {

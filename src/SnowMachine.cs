@@ -38,6 +38,8 @@ public class SnowMachine : MonoBehaviour {
 
     IEnumerator snowCoroutine()
     {
+        // Waits for the first Update to pick the flake, offset and interval.
+        yield return null;
         // Checked only between spawns, so clearing snowing stops the coroutine after the current
         // wait ends.
         while(snowing == true)
