@@ -40,15 +40,14 @@ public class MainGameController : SingletonDad<MainGameController>
 		if (!File.Exists(file)) {
 			r = new GlobalSave();
 			BinaryFormatter binForm = new BinaryFormatter();
-			FileStream fileCreator = File.Create(file);
-			binForm.Serialize(fileCreator, r);
-			fileCreator.Close();
+			using (FileStream fileCreator = File.Create(file))
+				binForm.Serialize(fileCreator, r);
 		}
 		else {
 			BinaryFormatter binForm = new BinaryFormatter();
-			FileStream fileReader = File.Open(file, FileMode.Open);
-			r = (GlobalSave)binForm.Deserialize(fileReader);
-			fileReader.Close();
+			binForm.Binder = new Utils.SaveBinder();
+			using (FileStream fileReader = File.Open(file, FileMode.Open))
+				r = (GlobalSave)binForm.Deserialize(fileReader);
 		}
 		return r;
 	}
@@ -65,9 +64,8 @@ public class MainGameController : SingletonDad<MainGameController>
 		string file = Utils.CombinePath(path, fileName);
 
 		BinaryFormatter binForm = new BinaryFormatter();
-		FileStream fileCreator = File.Create(file);
-		binForm.Serialize(fileCreator, GlobalSave);
-		fileCreator.Close();
+		using (FileStream fileCreator = File.Create(file))
+			binForm.Serialize(fileCreator, GlobalSave);
 	}
 
 	private int AutoSaveIndex;
@@ -104,9 +102,8 @@ public class MainGameController : SingletonDad<MainGameController>
 		Debug.Log("Saved: " + file);
 
 		BinaryFormatter binForm = new BinaryFormatter();
-		FileStream fileCreator = File.Create(file);
-		binForm.Serialize(fileCreator, currentGameState);
-		fileCreator.Close();
+		using (FileStream fileCreator = File.Create(file))
+			binForm.Serialize(fileCreator, currentGameState);
 	}
 
 	public byte[] TakeThumbnailScreenshot() {

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Fungus;
 using System;
@@ -62,13 +63,40 @@ public static class Utils {
 		return result;
 	}
 
+	/// <summary>
+	/// Lets the formatter read only the types a save file holds (the game's save classes and the
+	/// System collections they use) and refuses any other type a file names.
+	/// </summary>
+	public class SaveBinder : SerializationBinder {
+		static readonly HashSet<Type> SaveTypes = new HashSet<Type> {
+			typeof(GameState), typeof(GlobalSave), typeof(Dadsona), typeof(PartDTO), typeof(DateHistory), typeof(DateInfo),
+			typeof(DatePoints), typeof(FungusGameState), typeof(ActorState), typeof(SerializableVector3), typeof(SerializableQuaternion),
+			typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), typeof(EqualityComparer<>).Assembly.GetType("System.Collections.Generic.GenericEqualityComparer`1"),
+			typeof(string), typeof(int), typeof(float)
+		};
+
+		public override Type BindToType(string assemblyName, string typeName) {
+			Type type = Type.GetType(typeName + ", " + assemblyName);
+			if (type == null || !Allowed(type))
+				throw new SerializationException("A save file may not hold type " + typeName);
+			return type;
+		}
+
+		static bool Allowed(Type type) {
+			if (type.IsArray)
+				return Allowed(type.GetElementType());
+			if (type.IsGenericType)
+				return SaveTypes.Contains(type.GetGenericTypeDefinition()) && Array.TrueForAll(type.GetGenericArguments(), Allowed);
+			return SaveTypes.Contains(type);
+		}
+	}
+
 	public static GameState Load(string _path) {
 		if (File.Exists (_path)) { 
 			BinaryFormatter bf = new BinaryFormatter ();
-			FileStream file = File.Open(_path, FileMode.Open);
-			GameState saveFile = (GameState)bf.Deserialize(file);
-			file.Close();
-			return saveFile;
+			bf.Binder = new SaveBinder ();
+			using (FileStream file = File.Open(_path, FileMode.Open))
+				return (GameState)bf.Deserialize(file);
 		} 
 		return null;
 	}

@@ -1,5 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
+using Fungus;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -87,6 +90,19 @@ namespace Tests
 			game.currentGameState.playerName = "Ann O'Neil/2";
 			game.Save();
 			Assert.EndsWith("AnnONeil2.dad", game.currentGameState.lastSaveFileName);
+		}
+
+		[Serializable] public class OtherDadsona : Dadsona { }
+
+		[Fact]
+		public void ASaveHoldingATypeNoSaveHoldsIsNotRead()
+		{
+			Harness.Start();
+			using (var file = File.Create(Path.Combine(Harness.SaveFolder, "ver1_other.dad")))
+				new BinaryFormatter().Serialize(file, new GameState { dadsona = new OtherDadsona() });
+			Harness.Run("key space", "key space", "key k", "click Canvas/MainMenu/Load");
+			Assert.Empty(Rows());
+			Assert.Contains(Harness.Log, l => l.Contains("may not hold type Tests.SaveLoadTests+OtherDadsona"));
 		}
 
 		[Fact]
