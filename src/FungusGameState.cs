@@ -319,8 +319,10 @@ public class FungusGameState
 
             //If we don't have this character, that's OK.  Maybe in the
             //next scene.  We moved ahead in order to have them saved as
-            //the last actor modified
-            if(character == null)
+            //the last actor modified.  An actor saved only through
+            //SaveStageStateFacialExpression has no pose, position or
+            //facing to put back, so it is left as the scene has it.
+            if(character == null || entry.Value.Facing == null)
             {
                 continue;
             }
@@ -334,8 +336,6 @@ public class FungusGameState
             // must exist on this stage.
             options.toPosition = stage.GetPosition(entry.Value.StageLocation);
             
-            // Enum.Parse throws if Facing is null, so an actor saved only through
-            // SaveStageStateFacialExpression cannot be restored here.
             options.facing = (FacingDirection)System.Enum.Parse(
                 typeof(FacingDirection), entry.Value.Facing);
 

@@ -92,6 +92,20 @@ namespace Tests
 			Assert.EndsWith("AnnONeil2.dad", game.currentGameState.lastSaveFileName);
 		}
 
+		[Fact]
+		public void AnExpressionSavedBeforeAnyPortraitStillLetsTheSaveResume()
+		{
+			Harness.Start("CraigDate1");
+			Harness.Run("wait 2");
+			GameObject.Find("Flowchart").GetComponent<ExpressionChange>().character = "You";
+			Harness.Run("click Canvas/SayDialog", "button Pause", "click Canvas/SaveMenu/Save");
+			OpenLoadMenu();
+			Harness.Run("click Canvas/LoadMenu/Content/SavedGame(Clone)/Continue", "wait 3");
+			Assert.Equal("Wouldn't miss it.", GameObject.Find("Canvas/SayDialog/StoryText").GetComponent<Text>().text);
+			Assert.Equal("date_theme", GameObject.Find("FungusManager").GetComponent<AudioSource>().clip.name);
+			Assert.Null(GameObject.Find("Stage/Canvas/You_Portrait"));
+		}
+
 		[Serializable] public class OtherDadsona : Dadsona { }
 
 		[Fact]
