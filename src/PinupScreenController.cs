@@ -45,8 +45,8 @@ public class PinupScreenController : MonoBehaviour {
     {
         this.pinupMap = new Dictionary<string, DadPinup>();
         
-        // Keys have to match the "RomancedDad" Fungus string exactly; Init throws
-        // KeyNotFoundException for any other name, including "Amanda".
+        // Keys have to match the "RomancedDad" Fungus string exactly; any other name, such as
+        // "Amanda", is shown as "Mat" below.
         this.pinupMap.Add("Brian", new DadPinup("Brian", this.BrianSprite, this.BrianBG));
         this.pinupMap.Add("Craig", new DadPinup("Craig", this.CraigSprite, this.CraigBG));
         this.pinupMap.Add("Damien", new DadPinup("Damien", this.DamienSprite, this.DamienBG));
@@ -58,10 +58,12 @@ public class PinupScreenController : MonoBehaviour {
         //Romanced Dad
         if (SingletonDad<MainGameController>.Instance.currentGameState == null)
         {
-            // With no session state, or no RomancedDad variable, the screen shows "Mat".
+            // With no session state, or no RomancedDad variable or one not in the map, the screen
+            // shows "Mat".
             currentDad = "Mat";
         }
-        else if(!SingletonDad<MainGameController>.Instance.currentGameState.stringFungusVars.ContainsKey("RomancedDad"))
+        else if(!SingletonDad<MainGameController>.Instance.currentGameState.stringFungusVars.ContainsKey("RomancedDad")
+            || !this.pinupMap.ContainsKey(SingletonDad<MainGameController>.Instance.currentGameState.stringFungusVars["RomancedDad"]))
         {
             currentDad = "Mat";
         }
