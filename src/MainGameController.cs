@@ -60,7 +60,6 @@ public class MainGameController : SingletonDad<MainGameController>
 			Directory.CreateDirectory(path);
 
 		string fileName = fileVersion + globalFilename;
-		currentGameState.lastSaveFileName = fileName;
 		string file = Utils.CombinePath(path, fileName);
 
 		BinaryFormatter binForm = new BinaryFormatter();
@@ -119,6 +118,7 @@ public class MainGameController : SingletonDad<MainGameController>
 		RenderTexture.active = null;
 		UnityEngine.Object.Destroy(renderTexture);
 		var data = texture.EncodeToPNG();
+		UnityEngine.Object.Destroy(texture);
 		return data;
 	}
 
@@ -247,7 +247,8 @@ public class MainGameController : SingletonDad<MainGameController>
 				currentGameState.TotalDatePoints[dadName].Add(kv.Value);
 			}
 			else {
-				currentGameState.TotalDatePoints.Add(dadName, kv.Value);
+				currentGameState.TotalDatePoints.Add(dadName, new DatePoints(dadName));
+				currentGameState.TotalDatePoints[dadName].Add(kv.Value);
 			}
 			currentGameState.TotalDatePoints[dadName].DebugString();
 		}
