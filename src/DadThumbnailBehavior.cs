@@ -89,10 +89,10 @@ public class DadThumbnailBehavior : MonoBehaviour
         //Lerp Rotation
         if (rect.eulerAngles != currentTarget.eulerAngles)
         {
-            // Euler angles are eased per component, so crossing 0/360 can take the long way round.
-            rect.eulerAngles = Vector3.Lerp(rect.eulerAngles, currentTarget.eulerAngles, Time.deltaTime * speed);
+            // Eased as a rotation, so crossing 0/360 takes the short way round.
+            rect.rotation = Quaternion.Lerp(rect.rotation, currentTarget.rotation, Time.deltaTime * speed);
 
-            if (Vector3.Distance(rect.eulerAngles, currentTarget.eulerAngles) < 0.1f)
+            if (rect.rotation == currentTarget.rotation)
             {
                 rect.eulerAngles = currentTarget.eulerAngles;
 

@@ -61,6 +61,7 @@ public class HiResScreenShots : MonoBehaviour
 			RenderTexture.active = null;
 			Destroy(rt);
 			byte[] bytes = screenShot.EncodeToPNG();
+			Destroy(screenShot);
 			string filename = ScreenShotName(resWidth, resHeight);
 			File.WriteAllBytes(filename, bytes);
 			Debug.Log(string.Format("Took screenshot to: {0}", filename));
@@ -92,6 +93,7 @@ public class HiResScreenShots : MonoBehaviour
 		RenderTexture.active = null;
 		Destroy(rt);
 		byte[] bytes = screenShot.EncodeToPNG();
+		Destroy(screenShot);
 
 		return bytes;
 	}

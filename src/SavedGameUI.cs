@@ -16,6 +16,8 @@ public class SavedGameUI : MonoBehaviour {
 	DateTime lastPlayedTimestamp;
 	bool forceRelayout = false;
 	RectTransform rect;
+	Texture2D tex;
+	Sprite sprit;
 
 	void Start(){
 	}
@@ -30,6 +32,11 @@ public class SavedGameUI : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy(){
+		Destroy (sprit);
+		Destroy (tex);
+	}
+
 	public void LoadStub(GameState dto){
 		gameState = dto;
 		playerName.text = dto.playerName;
@@ -39,9 +46,9 @@ public class SavedGameUI : MonoBehaviour {
 			lastLocation.text = SplitNumbers (SplitCamelCase (dto.currentScene));
 		}
 		lastPlayed.text = dto.lastPlayed.ToString ();
-        Texture2D tex = new Texture2D(1, 1, TextureFormat.RGB24, false);
+        tex = new Texture2D(1, 1, TextureFormat.RGB24, false);
         tex.LoadImage(dto.thumbnailByteArray);
-        Sprite sprit = Sprite.Create (tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+        sprit = Sprite.Create (tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
 		playerAvatar.sprite = sprit;
 
 		if (dto.autoSave) {

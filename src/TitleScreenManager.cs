@@ -32,7 +32,8 @@ public class TitleScreenManager : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-
+		if (ignoreInput)
+			return;
 
 
 		//this looks bad but isn't. Any key on in start, back to that.
