@@ -40,15 +40,14 @@ public class MainGameController : SingletonDad<MainGameController>
 		if (!File.Exists(file)) {
 			r = new GlobalSave();
 			BinaryFormatter binForm = new BinaryFormatter();
-			FileStream fileCreator = File.Create(file);
-			binForm.Serialize(fileCreator, r);
-			fileCreator.Close();
+			using (FileStream fileCreator = File.Create(file))
+				binForm.Serialize(fileCreator, r);
 		}
 		else {
 			BinaryFormatter binForm = new BinaryFormatter();
-			FileStream fileReader = File.Open(file, FileMode.Open);
-			r = (GlobalSave)binForm.Deserialize(fileReader);
-			fileReader.Close();
+			binForm.Binder = new Utils.SaveBinder();
+			using (FileStream fileReader = File.Open(file, FileMode.Open))
+				r = (GlobalSave)binForm.Deserialize(fileReader);
 		}
 		return r;
 	}
@@ -61,13 +60,11 @@ public class MainGameController : SingletonDad<MainGameController>
 			Directory.CreateDirectory(path);
 
 		string fileName = fileVersion + globalFilename;
-		currentGameState.lastSaveFileName = fileName;
 		string file = Utils.CombinePath(path, fileName);
 
 		BinaryFormatter binForm = new BinaryFormatter();
-		FileStream fileCreator = File.Create(file);
-		binForm.Serialize(fileCreator, GlobalSave);
-		fileCreator.Close();
+		using (FileStream fileCreator = File.Create(file))
+			binForm.Serialize(fileCreator, GlobalSave);
 	}
 
 	private int AutoSaveIndex;
@@ -104,9 +101,8 @@ public class MainGameController : SingletonDad<MainGameController>
 		Debug.Log("Saved: " + file);
 
 		BinaryFormatter binForm = new BinaryFormatter();
-		FileStream fileCreator = File.Create(file);
-		binForm.Serialize(fileCreator, currentGameState);
-		fileCreator.Close();
+		using (FileStream fileCreator = File.Create(file))
+			binForm.Serialize(fileCreator, currentGameState);
 	}
 
 	public byte[] TakeThumbnailScreenshot() {
@@ -122,6 +118,7 @@ public class MainGameController : SingletonDad<MainGameController>
 		RenderTexture.active = null;
 		UnityEngine.Object.Destroy(renderTexture);
 		var data = texture.EncodeToPNG();
+		UnityEngine.Object.Destroy(texture);
 		return data;
 	}
 
@@ -250,7 +247,8 @@ public class MainGameController : SingletonDad<MainGameController>
 				currentGameState.TotalDatePoints[dadName].Add(kv.Value);
 			}
 			else {
-				currentGameState.TotalDatePoints.Add(dadName, kv.Value);
+				currentGameState.TotalDatePoints.Add(dadName, new DatePoints(dadName));
+				currentGameState.TotalDatePoints[dadName].Add(kv.Value);
 			}
 			currentGameState.TotalDatePoints[dadName].DebugString();
 		}
