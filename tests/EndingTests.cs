@@ -50,9 +50,7 @@ namespace Tests
 		public void AGoodEndingWithARomancedNameThatHasNoPinupShowsMatsAndGoesOnToTheMenu()
 		{
 			Harness.Start("Epilogue");
-			Harness.Run("click MenuDialog/Option0");
-			MainGameController.Instance.currentGameState.stringFungusVars["RomancedDad"] = "Amanda";
-			Harness.Run("wait 2", "hold space", "wait 4", "release space", "wait 4");
+			Harness.Run("click MenuDialog/Option2", "wait 2", "hold space", "wait 4", "release space", "wait 4");
 			Assert.Equal("Pinup", Scene);
 			Assert.Equal("MatPinup", GameObject.Find("Canvas/Pinup/Dad").GetComponent<Image>().sprite.name);
 			Assert.Equal(new[] { "Mat" }, Global.PortraitsUnlocked);

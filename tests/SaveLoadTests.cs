@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
-using Fungus;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -96,12 +95,10 @@ namespace Tests
 		public void AnExpressionSavedBeforeAnyPortraitStillLetsTheSaveResume()
 		{
 			Harness.Start("CraigDate1");
-			Harness.Run("wait 2");
-			GameObject.Find("Flowchart").GetComponent<ExpressionChange>().character = "You";
-			Harness.Run("click Canvas/SayDialog", "button Pause", "click Canvas/SaveMenu/Save");
+			Harness.Run("wait 2", "click Canvas/SayDialog", "click Canvas/SayDialog", "wait 1", "click Canvas/MenuDialog/Option1", "button Pause", "click Canvas/SaveMenu/Save");
 			OpenLoadMenu();
 			Harness.Run("click Canvas/LoadMenu/Content/SavedGame(Clone)/Continue", "wait 3");
-			Assert.Equal("Wouldn't miss it.", GameObject.Find("Canvas/SayDialog/StoryText").GetComponent<Text>().text);
+			Assert.Equal("Hey, now.", GameObject.Find("Canvas/SayDialog/StoryText").GetComponent<Text>().text);
 			Assert.Equal("date_theme", GameObject.Find("FungusManager").GetComponent<AudioSource>().clip.name);
 			Assert.Null(GameObject.Find("Stage/Canvas/You_Portrait"));
 		}

@@ -168,6 +168,7 @@ namespace Host.Scenes
 			Kit.Say(nice, man, "Why thank you!");
 			var narration = nice.Add<Say>(); narration.storyText = "He beams."; narration.waitForClick = false;
 			nice.Add<SetCutOut>().characterName = dad;
+			var smirk = rude.Add<ExpressionChange>(); smirk.character = "You"; smirk.expression = "smirk";
 			var baddy = rude.Add<AddBaddy>(); baddy.name = dad; baddy.points = 3;
 			rude.Add<CheckStanding>();
 			Kit.Say(rude, man, "Hey, now.");

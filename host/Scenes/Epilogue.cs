@@ -1,4 +1,5 @@
-// Scene "Epilogue": the story's end; its START block offers two endings (Craig's good one, Robert's bad one).
+// Scene "Epilogue": the story's end; its START block offers three endings (Craig's good one, Robert's bad one, and
+// Amanda's, whose name has no pin-up).
 // The chosen block sets the romanced dad and the ending, flags the end of the game, sets an achievement and
 // goes on to the credits.
 using Fungus;
@@ -15,7 +16,7 @@ namespace Host.Scenes
 			var flowchart = Kit.Obj("Flowchart").AddComponent<Flowchart>();
 			var start = flowchart.CreateBlock(Vector2.zero);
 			start.BlockName = "START";
-			foreach (var (dad, ending, line) in new[] { ("Craig", "CraigGoodEnding", "Move in with Craig."), ("Robert", "RobertBadEnding", "Leave with Robert.") })
+			foreach (var (dad, ending, line) in new[] { ("Craig", "CraigGoodEnding", "Move in with Craig."), ("Robert", "RobertBadEnding", "Leave with Robert."), ("Amanda", "AmandaGoodEnding", "Stay home with Amanda.") })
 			{
 				var end = Kit.NewBlock(flowchart, ending);
 				var option = start.Add<Menu>(); option.text = line; option.targetBlock = end;
