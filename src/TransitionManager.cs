@@ -56,11 +56,11 @@ public class TransitionManager : SingletonPrefab<TransitionManager>
 	/// Static, so listeners are shared across instances and stay registered after this object is
 	/// destroyed.
 	/// </summary>
-	private static SceneLoaded lp;
+	private static SceneLoaded sceneLoadedListeners;
 	public static event SceneLoaded SceneLoadedEvent
 	{
-		add { lp += value; }
-		remove { lp -= value; }
+		add { sceneLoadedListeners += value; }
+		remove { sceneLoadedListeners -= value; }
 	}
 	
 	public string previousScene { get { return this._previousScene; } }
@@ -248,10 +248,10 @@ public class TransitionManager : SingletonPrefab<TransitionManager>
 
 		anim.SetBool("Transitioning", false);
 
-		// lp is null when nothing is subscribed, and invoking it then would throw.
-		if (lp != null)
+		// sceneLoadedListeners is null when nothing is subscribed, and invoking it then would throw.
+		if (sceneLoadedListeners != null)
 		{
-			lp();
+			sceneLoadedListeners();
 		}
 	}
 	
