@@ -416,7 +416,7 @@ public class MainGameController : SingletonDad<MainGameController>
 			}
 		}
 
-		SteamManager.SetAchievementProgress("ACHIEVEMENT_DATE_ALL", "STAT_DATES_U", allDatesPlayed, _dateCountsInternalAll.Count * 3, true);
+		SteamManager.SetAchievementProgress("ACHIEVEMENT_DATE_ALL", "STAT_DATES_U", allDatesPlayed, _dateCountsInternalAll.Count * Utils.DatesPerDad, true);
 
 		//Gather Current Location Data (multiple plays at one location)
 		DateHistory current = currentGameState.dateHistory;
