@@ -121,9 +121,9 @@ public class DadVoice : MonoBehaviour
 
                     // The integer Random.Range excludes its max, so the index is always within the
                     // array.
-                    int bBandC = Random.Range(0, resource.Length);
+                    int clipIndex = Random.Range(0, resource.Length);
 
-                    var clip = resource[bBandC];
+                    var clip = resource[clipIndex];
                     if (clip != null)
                     {
                         source.PlayOneShot(clip);
