@@ -160,9 +160,9 @@ public class DadStatListener : MonoBehaviour {
         // points gives 0.5.
         float power = Mathf.Clamp01(Mathf.Abs((float)points) * 0.05f);
         // A NormieDamien character also reacts to points sent for "Damien".
-        bool IDs = (IsNormieDamien && name == "Damien");
+        bool forNormieDamien = (IsNormieDamien && name == "Damien");
         
-        if (character.name == name || IDs) 
+        if (character.name == name || forNormieDamien) 
         {
             if (pointType == "Bad" || pointType == "Baddy")
             {
