@@ -24,9 +24,9 @@ public class FungusMusicPlayer : MonoBehaviour
                 musicManager.ResetMusic();
             }
 
-            // A volume of 0 is passed to the music manager together with the fade duration.
-            var volume = 0f;
-            musicManager.PlayMusic(musicClip, loop, fadeDuration, volume);
+            // The clip plays from its start.
+            var atTime = 0f;
+            musicManager.PlayMusic(musicClip, loop, fadeDuration, atTime);
         }
     }
 
