@@ -5,16 +5,16 @@ public class FungusPlaySoundOnAwake : MonoBehaviour
     public AudioClip clip;
 
     /// <summary>
-    /// Plays once at start at normal pitch; a null clip plays nothing.
+    /// Plays once at start at full volume; a null clip plays nothing.
     /// </summary>
     void Start()
     {
         if (clip != null)
         {
             var musicManager = Fungus.FungusManager.Instance.MusicManager;
-            var pitch = 1.0f;
+            var volume = 1.0f;
 
-            musicManager.PlaySound(clip, pitch);
+            musicManager.PlaySound(clip, volume);
         }
     }
 }
