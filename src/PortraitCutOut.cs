@@ -94,7 +94,7 @@ public class PortraitCutOut : MonoBehaviour
         {
             // Only one cut-out exists at a time; calling this again while one is active does
             // nothing.
-            cutOut = GameObject.Instantiate(cutOutPrefab) as GameObject;
+            cutOut = GameObject.Instantiate(cutOutPrefab);
 
             // Parented under the stage's portrait canvas so it draws with the portraits.
             cutOut.transform.SetParent(CurStage.PortraitCanvas.transform, true);
