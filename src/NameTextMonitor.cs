@@ -40,7 +40,7 @@ public class NameTextMonitor : MonoBehaviour
     private float resizeSpeed = 0.8f;
 
     /// <summary>
-    /// Set but never read in the code shown.
+    /// Set but never read.
     /// </summary>
     private float padding = 62f;
 
