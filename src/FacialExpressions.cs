@@ -148,7 +148,7 @@ public class FacialExpressions : MonoBehaviour
 		}
 
 		expressionImage.preserveAspect = true;
-		expressionImage.color = new Color(1f, 1f, 1f, 1f);
+		expressionImage.color = Color.white;
 
 		CreateBlinkObject();
 		// The mouth overlay exists only when both mouth sprites are assigned.
@@ -170,7 +170,7 @@ public class FacialExpressions : MonoBehaviour
 		blinkImage.sprite = blank;
 
 		blinkImage.preserveAspect = true;
-		blinkImage.color = new Color(1f, 1f, 1f, 1f);
+		blinkImage.color = Color.white;
 	}
 
 	private void CreateMouthObject()
@@ -184,7 +184,7 @@ public class FacialExpressions : MonoBehaviour
 		mouthImage.sprite = blank;
 
 		mouthImage.preserveAspect = true;
-		mouthImage.color = new Color(1f, 1f, 1f, 1f);
+		mouthImage.color = Color.white;
 	}
 
 	protected virtual void UpdateObjects()
