@@ -51,7 +51,7 @@ public class DadsonaPortrait : MonoBehaviour
         if (DadParts != null)
         {
             LeanTween.moveLocal(DadParts, hidePostition, .3f).setEase(LeanTweenType.easeOutSine);
-            LeanTween.rotateLocal(DadBG, new Vector3(0, 0, 0), .2f).setEase(LeanTweenType.easeOutSine);
+            LeanTween.rotateLocal(DadBG, Vector3.zero, .2f).setEase(LeanTweenType.easeOutSine);
         }
         
     }
