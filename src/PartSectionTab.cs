@@ -31,8 +31,8 @@ public class PartSectionTab : DadBuilderToggleButton
                 Part bod = Array.Find(badc.parts, p => p.partType.name == "bod");
                 // Opening the clothes tab syncs each thumbnail's body to the current body style
                 // before re-applying its clothes.
-                Clothes[] toyBanana = partPicker.GetComponentsInChildren<Clothes>();
-                foreach (Clothes clothes in toyBanana)
+                Clothes[] thumbnailClothes = partPicker.GetComponentsInChildren<Clothes>();
+                foreach (Clothes clothes in thumbnailClothes)
                 {
                     clothes.SetStyle(clothes.styleIndex);
                     clothes.transform.parent.Find("bod").GetComponent<Part>().SetStyle(bod.styleIndex);
