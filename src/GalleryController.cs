@@ -58,14 +58,14 @@ public class GalleryController : MonoBehaviour
 
     private void OnEnable() {
         resizeScrollRect();
-        StartCoroutine(idk());
+        StartCoroutine(resizeScrollRectEOF());
     }
 
     /// <summary>
     /// Resizes again at the end of the frame, after the layout has had a frame to settle, because
     /// the immediate resize in OnEnable can run before then.
     /// </summary>
-    IEnumerator idk() {
+    IEnumerator resizeScrollRectEOF() {
         yield return new WaitForEndOfFrame();
         resizeScrollRect();
     }
