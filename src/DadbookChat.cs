@@ -16,7 +16,7 @@ public class DadbookChat : MonoBehaviour
     public Text DadName;
     public Image DadAvatar;
     public Transform Content;
-    private int equal = 0;
+    private int chatsMade = 0;
 
     public AudioClip sentSFX;
     public AudioClip getSFX;
@@ -248,9 +248,9 @@ public class DadbookChat : MonoBehaviour
     /// </summary>
     IEnumerator MakeChats()
     {
-        while (equal < 2)
+        while (chatsMade < 2)
         {
-            equal++;
+            chatsMade++;
 
             GameObject newChat = Instantiate(TheirChat);
             newChat.transform.parent = Content;
