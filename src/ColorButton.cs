@@ -31,7 +31,7 @@ public class ColorButton : DadBuilderToggleButton
 
     public void OnToggle()
     {
-        if (toggle.isOn && (bool)pp)
+        if (toggle.isOn && pp)
         {
             pp.ColorChange(this);
  
