@@ -79,8 +79,7 @@ public class ShittyLevelSelectController : MonoBehaviour {
     }
 
     void DadbookAutoSave() {
-        MainGameController a = MainGameController.Instance;
-        a.Save(true);
+        MainGameController.Instance.Save(true);
     }
 
     public void MessageDad(bool prompt) {
