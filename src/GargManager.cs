@@ -211,11 +211,11 @@ public class GargManager : MonoBehaviour
 
             if(timeleft > 0)
             {
-                // With timeleft = 125, seconds = 2 and minutes = 5, so the text shows "2:05".
-                int seconds = (int)(timeleft / 60f);
-                int minutes = (int)(timeleft % 60f);
+                // With timeleft = 125, minutes = 2 and seconds = 5, so the text shows "2:05".
+                int minutes = (int)(timeleft / 60f);
+                int seconds = (int)(timeleft % 60f);
 
-                timeText.setText(seconds+":"+minutes.ToString("00"));
+                timeText.setText(minutes+":"+seconds.ToString("00"));
             }
             else
             {
