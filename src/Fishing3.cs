@@ -766,10 +766,10 @@ public class Fishing3 : MonoBehaviour
 		int fi = 0;
 
 		// Clamping means the window shrinks at the edges, so a run is never read outside the grid.
-		int colStart = ClampRow(row-2);
-		int colEnd = ClampRow(row+2);
+		int rowStart = ClampRow(row-2);
+		int rowEnd = ClampRow(row+2);
 		fi = 0;
-		for (int z = colStart; z <= colEnd; ++z)
+		for (int z = rowStart; z <= rowEnd; ++z)
 		{
 			Fish otherFish = GetFishBox(col, z);
 			if (otherFish != null && type == otherFish.FishType)
@@ -795,11 +795,11 @@ public class Fishing3 : MonoBehaviour
 		if (fish == null) return 0;
 		int type = fish.FishType;
 		if (type >= FishTypeData.Count - SpecialCount) return 0;
-		int rowStart = ClampCol(col-2);
-		int rowEnd = ClampCol(col+2);
+		int colStart = ClampCol(col-2);
+		int colEnd = ClampCol(col+2);
 		int maxFi = 0;
 		int fi = 0;
-		for (int z = rowStart; z <= rowEnd; ++z)
+		for (int z = colStart; z <= colEnd; ++z)
 		{
 			Fish otherFish = GetFishBox(z, row);
 			if (otherFish != null && type == otherFish.FishType)
