@@ -103,7 +103,7 @@ public class Fishing3 : MonoBehaviour
             _heightIdx.Add(0);
             for (int y = 0; y < Height; ++y)
             {
-                GameObject box = (GameObject)Instantiate(BoxFab);
+                GameObject box = Instantiate(BoxFab);
                 BoxFabs[x][y] = box;
                 box.SetActive(true);
                 box.transform.parent = gameObject.transform;
@@ -124,7 +124,7 @@ public class Fishing3 : MonoBehaviour
     {
         if (ps != null)
         {
-            ps = (ParticleSystem)(Instantiate(ps));
+            ps = Instantiate(ps);
 			ps.transform.position = pos;
 			ps.transform.localScale = scale;
             ps.Play();
@@ -871,7 +871,7 @@ public class Fishing3 : MonoBehaviour
                 break;
 		}
 
-		GameObject obj = (GameObject)Instantiate(FishTypeData[fish.FishType].Visual);
+		GameObject obj = Instantiate(FishTypeData[fish.FishType].Visual);
         obj.SetActive(true);
 		obj.transform.parent = gameObject.transform;
 		// Each box is claimed at once, but the fish starts above the grid so that it falls in. For
