@@ -103,7 +103,7 @@ public class Fishing3 : MonoBehaviour
             _heightIdx.Add(0);
             for (int y = 0; y < Height; ++y)
             {
-                GameObject box = (GameObject)Instantiate(BoxFab);
+                GameObject box = Instantiate(BoxFab);
                 BoxFabs[x][y] = box;
                 box.SetActive(true);
                 box.transform.parent = gameObject.transform;
@@ -124,7 +124,7 @@ public class Fishing3 : MonoBehaviour
     {
         if (ps != null)
         {
-            ps = (ParticleSystem)(Instantiate(ps));
+            ps = Instantiate(ps);
 			ps.transform.position = pos;
 			ps.transform.localScale = scale;
             ps.Play();
@@ -766,10 +766,10 @@ public class Fishing3 : MonoBehaviour
 		int fi = 0;
 
 		// Clamping means the window shrinks at the edges, so a run is never read outside the grid.
-		int colStart = ClampRow(row-2);
-		int colEnd = ClampRow(row+2);
+		int rowStart = ClampRow(row-2);
+		int rowEnd = ClampRow(row+2);
 		fi = 0;
-		for (int z = colStart; z <= colEnd; ++z)
+		for (int z = rowStart; z <= rowEnd; ++z)
 		{
 			Fish otherFish = GetFishBox(col, z);
 			if (otherFish != null && type == otherFish.FishType)
@@ -795,11 +795,11 @@ public class Fishing3 : MonoBehaviour
 		if (fish == null) return 0;
 		int type = fish.FishType;
 		if (type >= FishTypeData.Count - SpecialCount) return 0;
-		int rowStart = ClampCol(col-2);
-		int rowEnd = ClampCol(col+2);
+		int colStart = ClampCol(col-2);
+		int colEnd = ClampCol(col+2);
 		int maxFi = 0;
 		int fi = 0;
-		for (int z = rowStart; z <= rowEnd; ++z)
+		for (int z = colStart; z <= colEnd; ++z)
 		{
 			Fish otherFish = GetFishBox(z, row);
 			if (otherFish != null && type == otherFish.FishType)
@@ -871,7 +871,7 @@ public class Fishing3 : MonoBehaviour
                 break;
 		}
 
-		GameObject obj = (GameObject)Instantiate(FishTypeData[fish.FishType].Visual);
+		GameObject obj = Instantiate(FishTypeData[fish.FishType].Visual);
         obj.SetActive(true);
 		obj.transform.parent = gameObject.transform;
 		// Each box is claimed at once, but the fish starts above the grid so that it falls in. For
