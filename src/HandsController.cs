@@ -69,7 +69,7 @@ public class HandsController : MonoBehaviour {
 
         // Clamp01 keeps the lerp factor at most 1 on long frames; at 60 fps this is about 0.33 per
         // frame for presses and 0.13 for the idle drift.
-        float lerpSplitSpeedSomethingWord = Mathf.Clamp01(Time.deltaTime * 20);
+        float lerpFastSpeed = Mathf.Clamp01(Time.deltaTime * 20);
         float lerpOriginalSpeed = Mathf.Clamp01(Time.deltaTime * 8);
 
         // Two waves at different rates (2 Hz and about 0.26 Hz) sum to an idle bob within ±0.2
@@ -96,8 +96,8 @@ public class HandsController : MonoBehaviour {
                 print("black key right");
             }
 
-            rightHand.transform.position = Vector3.Lerp(rightHand.transform.position, newHandPos, lerpSplitSpeedSomethingWord);
-            rightHand.transform.rotation = Quaternion.Lerp(rightHand.transform.rotation, Quaternion.identity, lerpSplitSpeedSomethingWord);
+            rightHand.transform.position = Vector3.Lerp(rightHand.transform.position, newHandPos, lerpFastSpeed);
+            rightHand.transform.rotation = Quaternion.Lerp(rightHand.transform.rotation, Quaternion.identity, lerpFastSpeed);
 
         }
         else
@@ -116,7 +116,7 @@ public class HandsController : MonoBehaviour {
             // Points the hand away from its elbow, with the elbow's up as the roll reference.
             Vector3 forwardVect = rightHand.transform.position - rightElbow.transform.position;
 
-            rightHand.transform.rotation = Quaternion.Lerp(rightHand.transform.rotation, Quaternion.LookRotation(forwardVect.normalized, rightElbow.transform.up), lerpSplitSpeedSomethingWord);
+            rightHand.transform.rotation = Quaternion.Lerp(rightHand.transform.rotation, Quaternion.LookRotation(forwardVect.normalized, rightElbow.transform.up), lerpFastSpeed);
         }
 
         // Releasing every key snaps the hand straight up. Input.anyKey includes mouse buttons, so
@@ -144,8 +144,8 @@ public class HandsController : MonoBehaviour {
                 print("black key left");
             }
 
-            leftHand.transform.position = Vector3.Lerp(leftHand.transform.position, newHandPos, lerpSplitSpeedSomethingWord);
-            leftHand.transform.rotation = Quaternion.Lerp(leftHand.transform.rotation, Quaternion.identity, lerpSplitSpeedSomethingWord);
+            leftHand.transform.position = Vector3.Lerp(leftHand.transform.position, newHandPos, lerpFastSpeed);
+            leftHand.transform.rotation = Quaternion.Lerp(leftHand.transform.rotation, Quaternion.identity, lerpFastSpeed);
         }
         else
         {
@@ -162,7 +162,7 @@ public class HandsController : MonoBehaviour {
 
             Vector3 forwardVect = leftHand.transform.position - leftElbow.transform.position;
 
-            leftHand.transform.rotation = Quaternion.Lerp(leftHand.transform.rotation, Quaternion.LookRotation(forwardVect.normalized, leftElbow.transform.up), lerpSplitSpeedSomethingWord);
+            leftHand.transform.rotation = Quaternion.Lerp(leftHand.transform.rotation, Quaternion.LookRotation(forwardVect.normalized, leftElbow.transform.up), lerpFastSpeed);
         }
 
         if (Input.anyKey == false && leftHandDown == true)
