@@ -75,8 +75,8 @@ public class HandsController : MonoBehaviour {
         // Two waves at different rates (2 Hz and about 0.26 Hz) sum to an idle bob within ±0.2
         // units.
         float sinTime = Mathf.Sin(Time.time * Mathf.PI * 4) * 0.1f;
-        // Despite its name this is also a sine, phase-shifted by 0.33.
-        float cosTime = Mathf.Sin(Time.time * Mathf.PI * 0.5125f + 0.33f) * 0.1f;
+        // A slower sine, phase-shifted by 0.33.
+        float slowSinTime = Mathf.Sin(Time.time * Mathf.PI * 0.5125f + 0.33f) * 0.1f;
 
         // Runs before the lerps so a key pressed this frame moves the hand in the same frame.
         keyMonitor();
@@ -109,7 +109,7 @@ public class HandsController : MonoBehaviour {
             Vector3 newHandPos = new Vector3(rightHand.transform.position.x, handUpRightY, rightHand.transform.position.z);
 
             //adds the elbow's up direction scaled by the idle wave and smooths it out with Lerp.
-            newHandPos += rightElbow.transform.up * (sinTime + cosTime);
+            newHandPos += rightElbow.transform.up * (sinTime + slowSinTime);
 
             rightHand.transform.position = Vector3.Lerp(rightHand.transform.position, newHandPos, lerpOriginalSpeed);
 
@@ -156,7 +156,7 @@ public class HandsController : MonoBehaviour {
             Vector3 newHandPos = new Vector3(leftHand.transform.position.x, handUpLeftY, leftHand.transform.position.z);
 
             //adds the elbow's up direction scaled by the idle wave and smooths it out with Lerp.
-            newHandPos += leftElbow.transform.up * (sinTime + cosTime);
+            newHandPos += leftElbow.transform.up * (sinTime + slowSinTime);
 
             leftHand.transform.position = Vector3.Lerp(leftHand.transform.position, newHandPos, lerpOriginalSpeed);
 
