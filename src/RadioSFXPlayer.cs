@@ -12,8 +12,8 @@ public class RadioSFXPlayer : MonoBehaviour
 	public AudioClip[] chargerSounds;
 
 	private int randomCoinScrew;
-	private int random3;
-	private int random2;
+	private int randomWireDuck;
+	private int randomCharger;
 
 	// Use this for initialization
 	void Start()
@@ -29,8 +29,8 @@ public class RadioSFXPlayer : MonoBehaviour
 		randomCoinScrew = Random.Range(0, coinScrewSound.Length);
 		// Int Random.Range excludes the max, giving 0 or 1, so wire and duck arrays each need at
 		// least two clips.
-		random3 = Random.Range (0, 2);
-		random2 = Random.Range(0, chargerSounds.Length);
+		randomWireDuck = Random.Range (0, 2);
+		randomCharger = Random.Range(0, chargerSounds.Length);
 	}
 
     // It's easier if we tell prexisting code to play a sound on collision event
@@ -41,16 +41,16 @@ public class RadioSFXPlayer : MonoBehaviour
 
 	public void playRandomWire()
     {
-		sfxSource.PlayOneShot(wireSounds[random3]);
+		sfxSource.PlayOneShot(wireSounds[randomWireDuck]);
     }
 
 	public void playRandomDuck()
     {
-		sfxSource.PlayOneShot(duckSounds[random3]);
+		sfxSource.PlayOneShot(duckSounds[randomWireDuck]);
     }
 
 	public void playRandomCharger()
     {
-		sfxSource.PlayOneShot(chargerSounds[random2]);
+		sfxSource.PlayOneShot(chargerSounds[randomCharger]);
     }
 }
