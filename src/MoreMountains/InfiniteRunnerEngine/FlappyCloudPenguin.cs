@@ -43,13 +43,13 @@ namespace MoreMountains.InfiniteRunnerEngine
 				_renderer.transform.localScale = _oddVector;
 				// The bottom edge lands at SkyTopY minus the offset, so the object reaches that
 				// far into the sky.
-				transform.position=(Vector2)new Vector2(transform.position.x,
+				transform.position=new Vector2(transform.position.x,
 				                                        SkyTopY+_renderer.bounds.size.y/2f-random);
 			}
 			else
 			{
 				_renderer.transform.localScale = Vector3.one;
-                transform.position = (Vector2)new Vector2(transform.position.x,
+                transform.position = new Vector2(transform.position.x,
                                                         SkyBottomY - _renderer.bounds.size.y / 2f + random);
             }            
 		}
