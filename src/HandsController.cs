@@ -69,14 +69,14 @@ public class HandsController : MonoBehaviour {
 
         // Clamp01 keeps the lerp factor at most 1 on long frames; at 60 fps this is about 0.33 per
         // frame for presses and 0.13 for the idle drift.
-        float lerpSplitSpeedSomethingWord = Mathf.Clamp01(Time.deltaTime * 20);
+        float lerpFastSpeed = Mathf.Clamp01(Time.deltaTime * 20);
         float lerpOriginalSpeed = Mathf.Clamp01(Time.deltaTime * 8);
 
         // Two waves at different rates (2 Hz and about 0.26 Hz) sum to an idle bob within ±0.2
         // units.
         float sinTime = Mathf.Sin(Time.time * Mathf.PI * 4) * 0.1f;
-        // Despite its name this is also a sine, phase-shifted by 0.33.
-        float cosTime = Mathf.Sin(Time.time * Mathf.PI * 0.5125f + 0.33f) * 0.1f;
+        // A slower sine, phase-shifted by 0.33.
+        float slowSinTime = Mathf.Sin(Time.time * Mathf.PI * 0.5125f + 0.33f) * 0.1f;
 
         // Runs before the lerps so a key pressed this frame moves the hand in the same frame.
         keyMonitor();
@@ -96,8 +96,8 @@ public class HandsController : MonoBehaviour {
                 print("black key right");
             }
 
-            rightHand.transform.position = Vector3.Lerp(rightHand.transform.position, newHandPos, lerpSplitSpeedSomethingWord);
-            rightHand.transform.rotation = Quaternion.Lerp(rightHand.transform.rotation, Quaternion.identity, lerpSplitSpeedSomethingWord);
+            rightHand.transform.position = Vector3.Lerp(rightHand.transform.position, newHandPos, lerpFastSpeed);
+            rightHand.transform.rotation = Quaternion.Lerp(rightHand.transform.rotation, Quaternion.identity, lerpFastSpeed);
 
         }
         else
@@ -109,14 +109,14 @@ public class HandsController : MonoBehaviour {
             Vector3 newHandPos = new Vector3(rightHand.transform.position.x, handUpRightY, rightHand.transform.position.z);
 
             //adds the elbow's up direction scaled by the idle wave and smooths it out with Lerp.
-            newHandPos += rightElbow.transform.up * (sinTime + cosTime);
+            newHandPos += rightElbow.transform.up * (sinTime + slowSinTime);
 
             rightHand.transform.position = Vector3.Lerp(rightHand.transform.position, newHandPos, lerpOriginalSpeed);
 
             // Points the hand away from its elbow, with the elbow's up as the roll reference.
             Vector3 forwardVect = rightHand.transform.position - rightElbow.transform.position;
 
-            rightHand.transform.rotation = Quaternion.Lerp(rightHand.transform.rotation, Quaternion.LookRotation(forwardVect.normalized, rightElbow.transform.up), lerpSplitSpeedSomethingWord);
+            rightHand.transform.rotation = Quaternion.Lerp(rightHand.transform.rotation, Quaternion.LookRotation(forwardVect.normalized, rightElbow.transform.up), lerpFastSpeed);
         }
 
         // Releasing every key snaps the hand straight up. Input.anyKey includes mouse buttons, so
@@ -144,8 +144,8 @@ public class HandsController : MonoBehaviour {
                 print("black key left");
             }
 
-            leftHand.transform.position = Vector3.Lerp(leftHand.transform.position, newHandPos, lerpSplitSpeedSomethingWord);
-            leftHand.transform.rotation = Quaternion.Lerp(leftHand.transform.rotation, Quaternion.identity, lerpSplitSpeedSomethingWord);
+            leftHand.transform.position = Vector3.Lerp(leftHand.transform.position, newHandPos, lerpFastSpeed);
+            leftHand.transform.rotation = Quaternion.Lerp(leftHand.transform.rotation, Quaternion.identity, lerpFastSpeed);
         }
         else
         {
@@ -156,13 +156,13 @@ public class HandsController : MonoBehaviour {
             Vector3 newHandPos = new Vector3(leftHand.transform.position.x, handUpLeftY, leftHand.transform.position.z);
 
             //adds the elbow's up direction scaled by the idle wave and smooths it out with Lerp.
-            newHandPos += leftElbow.transform.up * (sinTime + cosTime);
+            newHandPos += leftElbow.transform.up * (sinTime + slowSinTime);
 
             leftHand.transform.position = Vector3.Lerp(leftHand.transform.position, newHandPos, lerpOriginalSpeed);
 
             Vector3 forwardVect = leftHand.transform.position - leftElbow.transform.position;
 
-            leftHand.transform.rotation = Quaternion.Lerp(leftHand.transform.rotation, Quaternion.LookRotation(forwardVect.normalized, leftElbow.transform.up), lerpSplitSpeedSomethingWord);
+            leftHand.transform.rotation = Quaternion.Lerp(leftHand.transform.rotation, Quaternion.LookRotation(forwardVect.normalized, leftElbow.transform.up), lerpFastSpeed);
         }
 
         if (Input.anyKey == false && leftHandDown == true)
