@@ -62,7 +62,7 @@ public class DebugLineHUD : SingletonDad<DebugLineHUD>
 		// Uses Unity's built-in Arial, so no font asset has to be included in the project.
 		textBox.font = (Font)Resources.GetBuiltinResource(typeof(Font), "Arial.ttf");
 		textBox.text = "DEV LINE";
-		textBox.color = new Color((float)1.0, (float)0, (float)0.2);
+		textBox.color = new Color(1f, 0f, 0.2f);
 		textBox.fontSize = 24;
 		// Rich text is turned off so that typed tags appear literally.
 		textBox.supportRichText = false;

@@ -42,7 +42,7 @@ public class LoadGameMenu : MonoBehaviour {
 		children_to_destroy.ForEach(child => Destroy(child));
 
 		foreach (GameState save in saveFilesList){
-			GameObject saveMenuItem = Instantiate (menuItem) as GameObject;
+			GameObject saveMenuItem = Instantiate (menuItem);
 			SavedGameUI saveMenuItemScript=saveMenuItem.GetComponent<SavedGameUI> ();
 			saveMenuItemScript.LoadStub (save);
 			saveMenuItemScript.gameObject.transform.parent = contentLocation;
