@@ -44,13 +44,13 @@ namespace MoreMountains.InfiniteRunnerEngine
 				// The bottom edge lands at SkyTopY minus the offset, so the object reaches that
 				// far into the sky.
 				transform.position=new Vector2(transform.position.x,
-				                                        SkyTopY+_renderer.bounds.size.y/2f-random);
+				                               SkyTopY+_renderer.bounds.size.y/2f-random);
 			}
 			else
 			{
 				_renderer.transform.localScale = Vector3.one;
                 transform.position = new Vector2(transform.position.x,
-                                                        SkyBottomY - _renderer.bounds.size.y / 2f + random);
+                                                 SkyBottomY - _renderer.bounds.size.y / 2f + random);
             }            
 		}
 		
